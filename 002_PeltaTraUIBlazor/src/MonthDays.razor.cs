@@ -1,0 +1,51 @@
+using System.Diagnostics.CodeAnalysis;
+using Microsoft.AspNetCore.Components;
+
+namespace PeltaTra.UI.Blazor;
+
+public partial class MonthDays: ComponentBase
+{
+    /// <summary>
+    /// First cell of the six-week grid: the first of the selected (or current) month, shifted back
+    /// by FirstDay days.
+    /// </summary>
+    private DateOnly StartingDay
+    {
+        get
+        {
+            var firstDay = DateOnly.FromDateTime(DateTime.Today);
+            if (Planner.SelectedDate != null)
+                firstDay = (DateOnly)Planner.SelectedDate;
+
+            DateOnly result = new DateOnly(firstDay.Year, firstDay.Month, 1);
+            result = result.AddDays(-FirstDay);
+
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// Day of week of the first of the displayed month, 0 for Sunday through 6.
+    /// </summary>
+    private int FirstDay
+    {
+        get
+        {
+            return (int)(Planner.Date.DayOfWeek);
+        }
+    }
+
+    [CascadingParameter]
+    public Planner Planner { get; [param: AllowNull] set; }
+
+    /// <summary>
+    /// Days of neighbouring months still fill the grid but are not marked active.
+    /// </summary>
+    private bool IsCurrentMonth(DateOnly date) {
+        return date.Month == Planner.Date.Month && date.Year == Planner.Date.Year;
+    }
+
+    private bool IsSelected(DateOnly day) {
+        return day == Planner.SelectedDate;
+    }
+}
