@@ -27,9 +27,8 @@ namespace PeltaTra.UI.Blazor
             builder.OpenComponent<InplaceInput<string>>(3);
             builder.AddAttribute(4, "Placeholder", Placeholder);
             builder.AddAttribute(5, "Value", Value);
-            // Edits are saved only to the local Value; ValueChanged is never raised here, so the
-            // parent does not see typed text.
-            builder.AddAttribute(6, "ValueChanged", EventCallback.Factory.Create<string>(this, value => Value = value));
+            // Edits are kept in the local Value and reported to the parent through ValueChanged.
+            builder.AddAttribute(6, "ValueChanged", EventCallback.Factory.Create<string>(this, value => ValueChanged.InvokeAsync(Value = value)));
             builder.CloseComponent();
 
             builder.AddMarkupContent(7, " ");

@@ -38,14 +38,11 @@ public partial class DatePicker : ComponentBase
         builder.AddAttribute(3, ScopeAttribute);
         builder.AddElementReferenceCapture(4, element => _reference = element);
 
-        // The input works on the local copy _value rather than on Value, so typing never raises
-        // ValueChanged by itself.
+        // The input works on the local copy _value; a typed date is reported through ValueChanged.
         builder.OpenComponent<InplaceInput<DateOnly?>>(5);
         builder.AddAttribute(6, "Placeholder", Placeholder);
         builder.AddAttribute(7, "Value", _value);
-        // Only the local copy is updated; the bound Value is told of a change only by the Today
-        // button or SetValueAsync.
-        builder.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<DateOnly?>(this, value => _value = value));
+        builder.AddAttribute(8, "ValueChanged", EventCallback.Factory.Create<DateOnly?>(this, SetValueAsync));
         builder.CloseComponent();
 
         builder.AddMarkupContent(9, "\r\n    ");
@@ -74,9 +71,8 @@ public partial class DatePicker : ComponentBase
                 panel.OpenComponent<DateSelector>(23);
                 panel.AddAttribute(24, "OnSelect", EventCallback.Factory.Create<DateOnly?>(this, HandleSelect));
                 panel.AddAttribute(25, "SelectedDate", _value);
-                // A date picked in the calendar updates only the local copy; ValueChanged is not
-                // raised on this path.
-                panel.AddAttribute(26, "SelectedDateChanged", EventCallback.Factory.Create<DateOnly?>(this, value => _value = value));
+                // A date picked in the calendar is reported through ValueChanged as well.
+                panel.AddAttribute(26, "SelectedDateChanged", EventCallback.Factory.Create<DateOnly?>(this, SetValueAsync));
                 panel.CloseComponent();
                 panel.CloseElement();
 
@@ -99,13 +95,12 @@ public partial class DatePicker : ComponentBase
     }
 
     /// <summary>
-    /// Value is copied once; later changes to the Value parameter after initialization are not
-    /// picked up here.
+    /// Value is copied on every parameter update, so a new date from the owner shows at once.
     /// </summary>
-    protected override void OnInitialized()
+    protected override void OnParametersSet()
     {
         _value = Value;
-        base.OnInitialized();
+        base.OnParametersSet();
     }
 }
 
@@ -142,6 +137,12 @@ public partial class DatePicker
         _value = DateOnly.FromDateTime(DateTime.Now);
         await ValueChanged.InvokeAsync(_value);
         _isOpen = false;
+    }
+
+    private async Task SetValueAsync(DateOnly? value)
+    {
+        _value = value;
+        await ValueChanged.InvokeAsync(_value);
     }
 
     /// <summary>

@@ -93,6 +93,18 @@ namespace PeltaTra.UI.Blazor
             builder.CloseElement();
             builder.OpenComponent<HeaderDivider>(13);
             builder.CloseComponent();
+            // A column that can be grouped gets a button that groups by it, or ungroups it once
+            // grouped; its click does not reach the header.
+            if (CanGroupBy)
+            {
+                builder.OpenElement(14, "button");
+                builder.AddAttribute(15, "type", "button");
+                builder.AddAttribute(16, "class", "GroupButton");
+                builder.AddAttribute(17, "onclick", IsGrouped ? OnUngroupBy : OnGroupBy);
+                builder.AddEventStopPropagationAttribute(18, "onclick", true);
+                builder.AddContent(19, IsGrouped ? "Ungroup" : "Group");
+                builder.CloseElement();
+            }
             builder.CloseElement();
             builder.CloseElement();
         }
@@ -147,8 +159,8 @@ namespace PeltaTra.UI.Blazor
         }
 
         /// <summary>
-        /// Called from JavaScript with screen coordinates; only ScreenX and ScreenY are filled in
-        /// the MouseEventArgs passed to OnPopup.
+        /// Called from JavaScript with the pointer's position in the viewport, which is passed to
+        /// OnPopup in ScreenX and ScreenY, the only fields filled in.
         /// </summary>
         [JSInvokable]
         public void OnRightClick(int x, int y)

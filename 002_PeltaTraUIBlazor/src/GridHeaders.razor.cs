@@ -14,6 +14,10 @@ public class GridHeaders<T> : ComponentBase
     private bool _popupVisible;
     private string? _popupLeft;
     private string? _popupTop;
+    /// <summary>
+    /// The column whose header was right-clicked last; the menu's options sort it.
+    /// </summary>
+    private IGridColumn<T>? _popupColumn;
 
     [CascadingParameter]
     internal IGridCellsControl<T> GridControl { get; set; } = null!;
@@ -52,12 +56,14 @@ public class GridHeaders<T> : ComponentBase
             {
                 optionBuilder.AddContent(8, "Sort ascending");
             }));
+            menuBuilder.AddAttribute(9, "OnClick", EventCallback.Factory.Create(this, () => Sort(SortDirection.Ascending)));
             menuBuilder.CloseComponent();
             menuBuilder.OpenComponent<PopupMenuOption>(10);
             menuBuilder.AddAttribute(11, "ChildContent", (RenderFragment)(optionBuilder =>
             {
                 optionBuilder.AddContent(12, "Sort descending");
             }));
+            menuBuilder.AddAttribute(13, "OnClick", EventCallback.Factory.Create(this, () => Sort(SortDirection.Descending)));
             menuBuilder.CloseComponent();
         }));
         builder.CloseComponent();
@@ -85,7 +91,7 @@ public class GridHeaders<T> : ComponentBase
             builder.AddAttribute(24, "IsSorted", column.IsSorted);
             builder.AddAttribute(25, "SortDirection", column.SortDirection);
             builder.AddAttribute(26, "CanGroupBy", column.CanGroupBy);
-            builder.AddAttribute(27, "OnPopup", EventCallback.Factory.Create<MouseEventArgs>(this, HandlePopup));
+            builder.AddAttribute(27, "OnPopup", EventCallback.Factory.Create<MouseEventArgs>(this, eventArgs => HandlePopup(column, eventArgs)));
             // The lambda captures this iteration's column, so each header reports its own column
             // on click.
             builder.AddAttribute(28, "OnClick", EventCallback.Factory.Create(this, () => OnHeaderClick.InvokeAsync(column)));
@@ -112,16 +118,24 @@ public class GridHeaders<T> : ComponentBase
     }
 
     /// <summary>
-    /// Opens the shared popup at the pointer. ScreenX/ScreenY are screen coordinates, so a click at
-    /// 300,200 places the menu at left 300px, top 200px.
+    /// Opens the shared popup at the pointer for the column. ScreenX/ScreenY carry the pointer's
+    /// position in the page's viewport, so a click at 300,200 places the menu at left 300px, top
+    /// 200px.
     /// </summary>
-    private void HandlePopup(MouseEventArgs eventArgs)
+    private void HandlePopup(IGridColumn<T> column, MouseEventArgs eventArgs)
     {
+        _popupColumn = column;
         _popupVisible = true;
         _popupLeft = $"{eventArgs.ScreenX}px";
         _popupTop = $"{eventArgs.ScreenY}px";
         // Needed because the state change comes from a child's callback rather than from this
         // component's own parameters.
         StateHasChanged();
+    }
+
+    private void Sort(SortDirection sortDirection)
+    {
+        if (_popupColumn is not null)
+            GridControl.HandleSort(_popupColumn, sortDirection);
     }
 }

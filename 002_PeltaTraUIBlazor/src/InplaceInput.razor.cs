@@ -110,8 +110,10 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
 
     protected void HandleInput(ChangeEventArgs eventArgs)
     {
-        // The cast only succeeds for string-compatible T, since the input event carries the text.
-        SetValue((T)eventArgs.Value);
+        // The input event carries the text, which the framework's converter turns into T; text
+        // that does not convert yet, such as a half-typed date, is not reported.
+        if (BindConverter.TryConvertTo<T>(eventArgs.Value, System.Globalization.CultureInfo.CurrentCulture, out T value))
+            SetValue(value);
     }
 
     protected virtual async Task HandleKeyDownAsync(KeyboardEventArgs eventArgs)

@@ -18,7 +18,7 @@ namespace PeltaTra.UI.Blazor
 
         protected override void BuildRenderTree(RenderTreeBuilder __builder)
         {
-            __builder.OpenElement(0, "buton");
+            __builder.OpenElement(0, "button");
             __builder.AddAttribute(1, "class", "InputButtonBase InputButton");
             __builder.AddAttribute(2, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => OnClick.InvokeAsync()));
             Microsoft.AspNetCore.Components.Web.WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 3, "onclick", true);

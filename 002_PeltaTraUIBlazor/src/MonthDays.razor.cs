@@ -6,18 +6,14 @@ namespace PeltaTra.UI.Blazor;
 public partial class MonthDays: ComponentBase
 {
     /// <summary>
-    /// First cell of the six-week grid: the first of the selected (or current) month, shifted back
-    /// by FirstDay days.
+    /// First cell of the six-week grid: the first of the displayed month, shifted back by FirstDay
+    /// days.
     /// </summary>
     private DateOnly StartingDay
     {
         get
         {
-            var firstDay = DateOnly.FromDateTime(DateTime.Today);
-            if (Planner.SelectedDate != null)
-                firstDay = (DateOnly)Planner.SelectedDate;
-
-            DateOnly result = new DateOnly(firstDay.Year, firstDay.Month, 1);
+            DateOnly result = Planner.Date;
             result = result.AddDays(-FirstDay);
 
             return result;

@@ -46,6 +46,12 @@ namespace PeltaTra.UI.Blazor
         [Parameter]
         public int? ExpandedGroup { get; set; } = 0;
 
+        /// <summary>
+        /// Shown at the foot of the view, below the groups.
+        /// </summary>
+        [Parameter]
+        public RenderFragment FooterTemplate { get; set; }
+
         [Parameter]
         public RenderFragment<NavigationGroup> HeaderTemplate { get; set; } = context => builder =>
         {
@@ -124,6 +130,9 @@ namespace PeltaTra.UI.Blazor
                 contentBuilder.AddAttribute(17, "class", "Toggle");
                 contentBuilder.AddAttribute(18, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, HandleHideClick));
                 contentBuilder.AddContent(19, "Hide");
+                contentBuilder.CloseElement();
+                contentBuilder.OpenElement(20, "footer");
+                contentBuilder.AddContent(21, FooterTemplate);
                 contentBuilder.CloseElement();
                 contentBuilder.CloseElement();
             }));

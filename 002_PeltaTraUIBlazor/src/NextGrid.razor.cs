@@ -90,13 +90,13 @@ namespace PeltaTra.UI.Blazor
                 }
                 if (ManagedList != null)
                 {
-                    // With any grouping column present, ManagedList is walked as groupings; each
-                    // group gets its own header row spanning all columns and its own layout
-                    // instance.
-                    if (_groups.Count > 0)
+                    // With any grouping column present, or a grouped ItemsSource, ManagedList is
+                    // walked as groupings; each group gets its own header row spanning all columns
+                    // and its own layout instance.
+                    if (_groups.Count > 0 || IsGrouped)
                     {
                         // The cast here assumes ManagedList holds IGrouping<object, T> values
-                        // whenever _groups is non-empty, as GroupBy sets it.
+                        // whenever _groups is non-empty, as GroupBy sets it, or IsGrouped is set.
                         foreach (IGrouping<object, T> group in ManagedList)
                         {
                             List<T> sortedGroup = group.ToList();
@@ -279,12 +279,10 @@ namespace PeltaTra.UI.Blazor
                 PropertyInfo? propertyInfo = typeof(T).GetProperty(propertyName);
                 if (propertyInfo != null)
                 {
-                    // Switching to another column unmarks the previous one without marking the new
-                    // one; the new column is only marked when no column was sorted or the same
-                    // column is clicked again.
+                    // Switching to another column unmarks the previous one and marks the new one.
                     if (SortedColumn != null && SortedColumn != column)
                         SortedColumn.SetSorted(false);
-                    else column.SetSorted(true);
+                    column.SetSorted(true);
                     SortedColumn = column;
 
                     // With no direction given, the column's current SortDirection is reused; an
@@ -297,15 +295,14 @@ namespace PeltaTra.UI.Blazor
                     {
                         SortedColumn.SortDirection = sortDirection.Value;
                     }
-                    if (IsGrouped)
+                    if (_groups.Count > 0 || IsGrouped)
                     {
-                        // This branch applies only when the groups are keyed by string; GroupBy
-                        // produces object keys, so grouped lists built by it are left unsorted
-                        // here.
-                        if (ManagedList is IEnumerable<IGrouping<string, T>> groupings)
+                        // Each group is sorted on its own and keeps its key; groups with string
+                        // keys, as a grouped ItemsSource may have, pass as object keys too.
+                        if (ManagedList is IEnumerable<IGrouping<object, T>> groupings)
                         {
                             ManagedList = groupings
-                                .Select(group => new SortedGrouping<string, T>(group.Key, SortList(group, propertyInfo, sortDirection.Value)))
+                                .Select(group => new SortedGrouping<object, T>(group.Key, SortList(group, propertyInfo, sortDirection.Value)))
                                 .ToList();
                         }
                     }
@@ -326,19 +323,21 @@ namespace PeltaTra.UI.Blazor
             this.SortColumn(column);
         }
 
-        protected void HandleSort(IGridColumn<T> column, SortDirection sortDirection)
+        public void HandleSort(IGridColumn<T> column, SortDirection sortDirection)
         {
             this.SortColumn(column, sortDirection);
         }
 
         /// <summary>
         /// Home and End jump to the first and last item of ItemsSource, not of the sorted or
-        /// grouped view, so the keys follow source order.
+        /// grouped view, so the keys follow source order. A new selection is reported through
+        /// SelectedItemChanged, as a click reports it.
         /// </summary>
         private async Task HandleKeyDown(KeyboardEventArgs e)
         {
             // Reset on every key so an unhandled key is never left blocked by the previous one.
             IsPreventKey = false;
+            T selectedItem = SelectedItem;
 
             if (this.ItemsSource != null)
             {
@@ -398,6 +397,8 @@ namespace PeltaTra.UI.Blazor
                 }
                 
             }
+            if (!EqualityComparer<T>.Default.Equals(selectedItem, SelectedItem))
+                await SelectedItemChanged.InvokeAsync(SelectedItem);
         }
 
         /// <summary>
@@ -427,13 +428,14 @@ namespace PeltaTra.UI.Blazor
 
         /// <summary>
         /// Only layouts with AutoAdd set are registered, which keeps the copies rendered by
-        /// BuildLayout out of the list.
+        /// BuildLayout out of the list. The grid renders again to show the new layout.
         /// </summary>
         public void AddLayout(BaseGridLayout<T> gridLayout)
         {
             if (gridLayout.AutoAdd) 
             { 
                 _layouts.Add(gridLayout);
+                StateHasChanged();
             }
 
         }

@@ -15,8 +15,8 @@ namespace PeltaTra.UI.Blazor
     {
         #region Private Fields
         /// <summary>
-        /// Holds the active page separately from the ActivePage parameter; clicks, the popup and
-        /// closing update only this field and report the change through ActivePageChanged.
+        /// The active page, which the tabs and the sheets follow; clicks, the popup and closing
+        /// change it and report the change through ActivePageChanged.
         /// </summary>
         private PageSheet _activePage = null!;
         private List<PageSheet> Pages = new();
@@ -79,10 +79,7 @@ namespace PeltaTra.UI.Blazor
                 {
                     __builder2.OpenComponent<PeltaTra.UI.Blazor.PageTab>(10);
                     __builder2.AddAttribute(11, "PageSheet", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<PageSheet>(pageSheet));
-                    // The active tab is decided by the ActivePage parameter, not by _activePage,
-                    // so a tab click shows as active only once the parent feeds the new value
-                    // back.
-                    __builder2.AddAttribute(12, "IsActive", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(pageSheet == ActivePage));
+                    __builder2.AddAttribute(12, "IsActive", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(pageSheet == _activePage));
                     __builder2.AddAttribute(13, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<PageSheet>>(EventCallback.Factory.Create<PageSheet>(this, async (PageSheet page) =>
                     {
                         await ChangeActivePageAsync(page);
@@ -159,13 +156,13 @@ namespace PeltaTra.UI.Blazor
 
         #region Internal
         /// <summary>
-        /// The first page added becomes ActivePage, but _activePage is not updated here.
+        /// The first page added becomes the active page.
         /// </summary>
         internal void AddPageSheet(PageSheet pageSheet)
         {
             Pages.Add(pageSheet);
             if (Pages.Count == 1)
-                ActivePage = pageSheet;
+                ActivePage = _activePage = pageSheet;
             StateHasChanged();
         }
 

@@ -28,12 +28,15 @@ public partial class Planner : ComponentBase
         base.OnInitialized();
     }
 
+    /// <summary>
+    /// Moving past December goes to January of the next year, and back before January to December.
+    /// </summary>
     protected void HandleNextClick() {
-        
+        (_year, _month) = _month == 12 ? (_year + 1, 1) : (_year, _month + 1);
     }
 
     protected void HandlePreviousClick() {
-
+        (_year, _month) = _month == 1 ? (_year - 1, 12) : (_year, _month - 1);
     }
 
     private int _year;
@@ -44,7 +47,7 @@ public partial class Planner : ComponentBase
     /// Rerenders the calendar so the day cells pick up the new selection.
     /// </summary>
     public void ChangeSelectedDate(DateOnly? date) {
-        _selectedDate = date;
+        SelectedDate = _selectedDate = date;
         StateHasChanged();
     }
 }

@@ -20,6 +20,7 @@ public partial class PopupMenu: ComponentBase
     private string _left;
     private string _top;
     private DotNetObjectReference<PopupMenu>? _dotNetHelper;
+    private bool _isListeningToTarget;
 
     [Parameter(CaptureUnmatchedValues = true)]
     public Dictionary<string, object>? AdditionalAttributes { get; set; }
@@ -44,8 +45,8 @@ public partial class PopupMenu: ComponentBase
 
     /// <summary>
     /// The module import and object reference need the live JS runtime, so they are set up only
-    /// after the first render; right-click listening is registered only when a popup parent is
-    /// cascaded.
+    /// after the first render; right-clicks are listened for on a cascaded popup parent, and on
+    /// the Target once the owner passes one, which may be on a later render.
     /// </summary>
     protected override async Task OnAfterRenderAsync(bool firstRender) {
             if (firstRender) {
@@ -53,6 +54,10 @@ public partial class PopupMenu: ComponentBase
             _dotNetHelper = DotNetObjectReference.Create(this);
             if (PopupParent != null)
                 _javaScript?.InvokeAsync<object>("listenRightClick", PopupParent.ElementReference, _dotNetHelper);
+        }
+        if (_javaScript != null && Target.Context != null && !_isListeningToTarget) {
+            _isListeningToTarget = true;
+            await _javaScript.InvokeAsync<object>("listenRightClick", Target, _dotNetHelper);
         }
         base.OnAfterRender(firstRender);
     }
@@ -68,9 +73,6 @@ public partial class PopupMenu: ComponentBase
     /// </summary>
     protected override void OnParametersSet() {
         base.OnParametersSet();
-        if (Target.Context != null) {
-            Console.WriteLine("Target is set!");
-        }
         _left = Left;
         _top = Top;    
     }
@@ -95,15 +97,15 @@ public partial class PopupMenu: ComponentBase
     }
 
     /// <summary>
-    /// Called from script with the click position in pixels; stores it, asks the parent to open,
-    /// and rerenders.
+    /// Called from script with the click position in pixels; asks the parent to open, then stores
+    /// the position, so the parent's rerender does not put it back to Left and Top, and rerenders.
     /// </summary>
     [JSInvokable]
     public void OnRightClick(int x, int y) {
-        _left = $"{x}px";
-        _top = $"{y}px";
         _isOpen = true;
         IsOpenChanged.InvokeAsync(_isOpen);
+        _left = $"{x}px";
+        _top = $"{y}px";
         StateHasChanged();
     }
 }

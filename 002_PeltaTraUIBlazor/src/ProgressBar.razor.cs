@@ -15,7 +15,7 @@ namespace PeltaTra.UI.Blazor
         [Parameter]
         public string BorderSpacing { get; set; } = "1px";
         [Parameter]
-        public ProgressBarBorderStyle BorderStyle { get; set; } = ProgressBarBorderStyle.NoBorder;
+        public ProgressBarBorderStyle BorderStyle { get; set; } = ProgressBarBorderStyle.None;
         [Parameter]
         public string Height { get; set; } = "12px";
         [Parameter]

@@ -55,6 +55,8 @@ namespace PeltaTra.UI.Blazor
             builder.CloseElement();
         }
 
+        private bool GetIsChecked() => EqualityComparer<TValue>.Default.Equals(Value, Input);
+
         /// <summary>
         /// Input that cannot be converted to TValue is dropped: _value is kept and InputChanged is
         /// not raised.

@@ -93,9 +93,9 @@ namespace PeltaTra.UI.Blazor
                 switch (eventArgs.Key)
                 {
                     case "Enter":
-                        // The upper-bound check matters because End and ArrowUp can set the index
-                        // to Count, one past the last result.
-                        if (_selectedIndex.HasValue && _selectedIndex < _searchResults.Count())
+                        // The bounds check matters when there are no results, where End leaves the
+                        // index at -1.
+                        if (_selectedIndex >= 0 && _selectedIndex < _searchResults.Count())
                         {
                             T selected = _searchResults.ElementAt(_selectedIndex.Value);
                             Select(selected);
@@ -111,19 +111,20 @@ namespace PeltaTra.UI.Blazor
                         StateHasChanged();
                         break;
                     case "End":
-                        _selectedIndex = _searchResults.Count();
+                        _selectedIndex = _searchResults.Count() - 1;
                         StateHasChanged();
                         break;
                     case "ArrowUp":
-                        // A null index stays null after subtracting 1, so the ?? starts from
-                        // Count; for example, with 3 results the index becomes 3.
-                        _selectedIndex = _selectedIndex - 1 ?? _searchResults.Count();
+                        // A null index stays null after subtracting 1, so the ?? starts from the
+                        // last result; for example, with 3 results the index becomes 2. It stops
+                        // at the first result.
+                        _selectedIndex = Math.Max(_selectedIndex - 1 ?? _searchResults.Count() - 1, 0);
                         StateHasChanged();
                         break;
                     case "ArrowDown":
                         // A null index becomes 0, so the first ArrowDown highlights the first
-                        // result.
-                        _selectedIndex = _selectedIndex + 1 ?? 0;
+                        // result. It stops at the last result.
+                        _selectedIndex = Math.Min(_selectedIndex + 1 ?? 0, _searchResults.Count() - 1);
                         StateHasChanged();
                         break;
                     default:
@@ -163,11 +164,12 @@ namespace PeltaTra.UI.Blazor
         }
 
         /// <summary>
-        /// Changes the Tags list in place and does not raise TagsChanged.
+        /// Changes the Tags list in place and reports it through TagsChanged, which is not awaited.
         /// </summary>
         public void AddTag(string value)
         {
             Tags.Add(value);
+            TagsChanged.InvokeAsync(Tags);
             _value = "";
             StateHasChanged();
         }
@@ -226,6 +228,15 @@ namespace PeltaTra.UI.Blazor
 
                 ClearSearch();
             }
+        }
+
+        /// <summary>
+        /// The box starts with the text of the Value parameter.
+        /// </summary>
+        protected override void OnInitialized()
+        {
+            _value = Value;
+            base.OnInitialized();
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ public class MainLayout : LayoutComponentBase
         __builder.CloseElement();
         __builder.AddMarkupContent(29, "\r\n    ");
         __builder.OpenComponent<Splitter>(30);
-        __builder.AddAttribute(31, "Orientation", (object)PeltaTra.UI.Orientation.Horizontal);
+        __builder.AddAttribute(31, "Orientation", (object)PeltaTra.UI.Orientation.Vertical);
         // The thumb is hidden and the bar is 4px wide, so it reads as a thin divider between menu
         // and content.
         __builder.AddAttribute(32, "ShowThumb", (object)false);

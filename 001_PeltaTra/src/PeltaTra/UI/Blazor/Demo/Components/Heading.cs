@@ -42,6 +42,14 @@ namespace PeltaTra.UI.Blazor.Demo.Components
             builder.AddMarkupContent(6, "\r\n    ");
             builder.OpenElement(7, "aside");
             builder.AddAttribute(8, ScopeAttribute);
+            // A link given as ChildContent takes the place of the default one.
+            if (ChildContent is not null)
+            {
+                builder.AddContent(15, ChildContent);
+                builder.CloseElement();
+                builder.CloseElement();
+                return;
+            }
             builder.OpenElement(9, "a");
             builder.AddAttribute(10, "href", LinkUrl);
             // A `_blank` target opens the reference in a new tab and keeps the demo page in place.

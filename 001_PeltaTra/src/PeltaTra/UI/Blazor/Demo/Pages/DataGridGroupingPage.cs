@@ -27,6 +27,11 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
         /// </summary>
         private IEnumerable Items;
 
+        /// <summary>
+        /// Tells the grid that Items holds groupings.
+        /// </summary>
+        private bool IsGrouped;
+
         protected override void OnInitialized()
         {
             base.OnInitialized();
@@ -39,6 +44,7 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
             // Replaces the flat list with groups keyed by Category. Products sharing a category
             // land in one group, and groups keep the order in which each category first appears.
             Items = ProductsService.Products.GroupBy(product => product.Category);
+            IsGrouped = true;
 
             // Requests a re-render so the grid receives the grouped sequence as its new
             // ItemsSource.
@@ -71,17 +77,17 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
             builder.AddAttribute(13, "HideSelectedCell", true);
             // This property is never assigned here, so the grid receives null for this parameter.
             builder.AddAttribute(14, "GroupedColumns", GroupedColumns);
-            builder.AddAttribute(15, "IsGrouped", "IsGrouped");
+            builder.AddAttribute(15, "IsGrouped", IsGrouped);
             builder.AddAttribute(16, "ChildContent", (RenderFragment)(columns =>
             {
                 columns.OpenComponent<TextColumn<Product>>(17);
-                columns.AddAttribute(18, "Header", "Name");
-                columns.AddAttribute(19, "Width", "120px");
-                columns.AddAttribute(20, "IsVisible", true);
-                columns.AddAttribute(21, "Value", "Name");
+                columns.AddAttribute(18, "HeaderText", "Name");
+                columns.AddAttribute(19, "Size", "120px");
+                columns.AddAttribute(20, "Visible", true);
+                columns.AddAttribute(21, "DataField", "Name");
                 // Each row's Product is passed in as context, and the cell shows its Name in a
                 // TextBox.
-                columns.AddAttribute(22, "ChildContent", (RenderFragment<Product>)(context => cell =>
+                columns.AddAttribute(22, "CellTemplate", (RenderFragment<Product>)(context => cell =>
                 {
                     cell.OpenComponent<TextBox>(23);
                     cell.AddAttribute(24, "Value", context.Name);
@@ -91,17 +97,20 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
                 columns.AddMarkupContent(25, "\r\n    ");
 
                 columns.OpenComponent<TextColumn<Product>>(26);
-                columns.AddAttribute(27, "Header", "Category");
-                columns.AddAttribute(28, "Width", "80px");
-                columns.AddAttribute(29, "Value", "Category");
+                columns.AddAttribute(27, "HeaderText", "Category");
+                columns.AddAttribute(28, "Size", "80px");
+                columns.AddAttribute(29, "DataField", "Category");
                 columns.CloseComponent();
                 columns.AddMarkupContent(30, "\r\n    ");
 
                 columns.OpenComponent<SpinColumn<Product>>(31);
-                columns.AddAttribute(32, "Header", "Price");
-                columns.AddAttribute(33, "Width", "80px");
-                columns.AddAttribute(34, "Value", "Price");
-                columns.AddAttribute(35, "Align", HorizontalAlignment.Right);
+                columns.AddAttribute(32, "HeaderText", "Price");
+                columns.AddAttribute(33, "Size", "80px");
+                columns.AddAttribute(34, "DataField", "Price");
+                columns.AddAttribute(35, "HorizontalAlignment", HorizontalAlignment.Right);
+                columns.CloseComponent();
+
+                columns.OpenComponent<DetailsGridLayout<Product>>(36);
                 columns.CloseComponent();
             }));
             builder.CloseComponent();

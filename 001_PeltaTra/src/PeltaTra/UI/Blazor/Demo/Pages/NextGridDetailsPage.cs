@@ -11,10 +11,10 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
     public class NextGridDetailsPage : ComponentBase
     {
         /// <summary>
-        /// Starts as Accordion, which is the value the drop-down shows selected on first render; it
-        /// must be one of the entries in DetailsVisibilities for the list to mark it.
+        /// Starts as SelectedOnly, which is the value the drop-down shows selected on first render;
+        /// it must be one of the entries in DetailsVisibilities for the list to mark it.
         /// </summary>
-        private DetailsVisibility _detailsVisibility = DetailsVisibility.Accordion;
+        private DetailsVisibility _detailsVisibility = DetailsVisibility.SelectedOnly;
 
         private string _description;
         private bool _descriptionDialogOpen;
@@ -32,9 +32,9 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
         /// </summary>
         private List<DetailsVisibility> DetailsVisibilities = new()
         {
-            DetailsVisibility.Inline,
-            DetailsVisibility.Accordion,
-            DetailsVisibility.None
+            DetailsVisibility.Visible,
+            DetailsVisibility.SelectedOnly,
+            DetailsVisibility.Hidden
         };
 
         /// <summary>

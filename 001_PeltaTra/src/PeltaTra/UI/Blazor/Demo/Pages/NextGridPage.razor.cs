@@ -54,7 +54,8 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
         }
 
         /// <summary>
-        /// Backing model for the add form. ProductSubmit adds this instance itself to the list.
+        /// Backing model for the add form. ProductSubmit adds this instance itself to the list and
+        /// starts a new one.
         /// </summary>
         private Product Product { get; set; } = new Product();
 
@@ -437,14 +438,13 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
 
         /// <summary>
         /// Acts only when all three hold: Ok was pressed, a product was found and a row is
-        /// selected. Under those conditions it replaces SelectedProduct with a new instance that
-        /// carries just the found name. Items in the list are left as they were.
+        /// selected. Under those conditions the selected row takes the found name.
         /// </summary>
         private void HandleProductChangeClick(DialogButton dialogButton)
         {
             if (dialogButton == DialogButton.Ok && _foundProduct is not null && SelectedProduct is not null)
             {
-                SelectedProduct = new Product { Name = _foundProduct.Name };
+                SelectedProduct.Name = _foundProduct.Name;
                 Console.WriteLine("Product: " + _foundProduct.Name);
             }
         }
@@ -483,12 +483,13 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
         }
 
         /// <summary>
-        /// Adds the form's model instance and closes the dialog. The instance is not replaced
-        /// afterwards, so Product still refers to the object now in the list.
+        /// Adds the form's model instance and closes the dialog. The form then starts a new
+        /// Product, so the next Add does not edit the one now in the list.
         /// </summary>
         void ProductSubmit()
         {
             Products.Add(Product);
+            Product = new Product();
             _addDialogOpen = false;
             StateHasChanged();
         }

@@ -203,6 +203,8 @@ public class PageControlPage : ComponentBase
                         );
                     }
                     ));
+                    __builder4.OpenComponent<DetailsGridLayout<global::PeltaTra.UI.Blazor.Demo.Models.Message>>(93);
+                    __builder4.CloseComponent();
                 }
                 ));
                 __builder3.CloseComponent();

@@ -15,7 +15,7 @@ public class PathControlPage : ComponentBase
     protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<global::PeltaTra.UI.Blazor.Demo.Components.Heading>(0);
-        __builder.AddAttribute(1, "Title", "Button");
+        __builder.AddAttribute(1, "Title", "PathControl");
         __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.OpenComponent<global::Microsoft.AspNetCore.Components.Routing.NavLink>(3);
             __builder2.AddAttribute(4, "href", "http://help.example/en-us/Topic/Library/Blazor/Components/Button");

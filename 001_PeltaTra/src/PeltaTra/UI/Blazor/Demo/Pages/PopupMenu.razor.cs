@@ -56,4 +56,14 @@ public class PopupMenuPage : ComponentBase
         ));
         __builder.CloseComponent();
     }
+
+    /// <summary>
+    /// The button's reference exists only after the first render, so the page renders once more to
+    /// hand it to the menu as its Target.
+    /// </summary>
+    protected override void OnAfterRender(bool firstRender)
+    {
+        if (firstRender)
+            StateHasChanged();
+    }
 }

@@ -1,0 +1,5 @@
+namespace PeltaTra.UI.Blazor;
+
+public class SpinColumn<T> : GridColumn<T, double?>
+{
+}

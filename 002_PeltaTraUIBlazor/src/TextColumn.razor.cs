@@ -1,0 +1,5 @@
+namespace PeltaTra.UI.Blazor;
+
+public class TextColumn<T> : GridColumn<T, string>
+{
+}
