@@ -42,10 +42,12 @@ public class Button : ComponentBase
             .ToString();
 
     /// <summary>
-    /// With AutoCheck the checked state flips before OnClick runs.
+    /// A disabled button does nothing; with AutoCheck the checked state flips before OnClick runs.
     /// </summary>
     private async Task HandleClickAsync()
     {
+        if (Disabled)
+            return;
         if (AutoCheck)
             IsChecked = !IsChecked;
         await OnClick.InvokeAsync();

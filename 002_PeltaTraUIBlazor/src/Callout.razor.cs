@@ -4,7 +4,8 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PeltaTra.UI.Blazor;
 
 /// <summary>
-/// Floating panel with an arrow on the side AnchorLocation names, shown while IsOpen.
+/// Floating panel whose arrow points at its owner, shown while IsOpen. AnchorLocation Bottom places
+/// it below the owner, Left to the owner's right with the arrow on its left side.
 /// </summary>
 public class Callout : ComponentBase
 {

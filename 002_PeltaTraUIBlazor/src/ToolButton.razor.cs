@@ -39,7 +39,12 @@ public class ToolButton : ComponentBase
         builder.AddContent(5, ChildContent);
         builder.CloseElement();
         if (_isPopupOpen)
-            builder.AddContent(6, PopupMenu);
+        {
+            builder.OpenElement(6, "div");
+            builder.AddAttribute(7, "class", "ToolButtonPopup");
+            builder.AddContent(8, PopupMenu);
+            builder.CloseElement();
+        }
     }
 
     protected string GetCssClass()
