@@ -219,6 +219,23 @@ public partial class DateSelector : ComponentBase
     
 
     /// <summary>
+    /// A new date from the owner moves the calendar to its month, so the selection stays in view.
+    /// </summary>
+    protected override void OnParametersSet()
+    {
+        if (SelectedDate != _selectedDate)
+        {
+            _selectedDate = SelectedDate;
+            if (_selectedDate is not null)
+            {
+                _month = _selectedDate.Value.Month;
+                _year = _selectedDate.Value.Year;
+            }
+        }
+        base.OnParametersSet();
+    }
+
+    /// <summary>
     /// With no selected date, the calendar opens on the current month.
     /// </summary>
     protected override void OnInitialized()

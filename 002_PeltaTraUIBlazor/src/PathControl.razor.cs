@@ -18,19 +18,21 @@ public partial class PathControl<T> : ComponentBase where T : IPathTreeNode<T>
     public EventCallback<T> SelectedChanged { get; set; }
 
     /// <summary>
-    /// One open flag for the whole control, so toggling one drop-down opens every node's child
-    /// list.
+    /// The node whose child list is open, or default when none is; only one list is open at a
+    /// time.
     /// </summary>
-    private bool _open;
+    private T? _openNode;
     private T? _selected;
 
-    private void HandleOpenClick() {
-        _open = !_open;
+    private bool IsOpen(T node) => EqualityComparer<T>.Default.Equals(_openNode, node);
+
+    private void HandleOpenClick(T node) {
+        _openNode = IsOpen(node) ? default : node;
     }
 
     private async Task HandleNodeClickAsync(T node) {
         _selected = node;
-        _open = false;
+        _openNode = default;
 
         await SelectedChanged.InvokeAsync(_selected);
     }

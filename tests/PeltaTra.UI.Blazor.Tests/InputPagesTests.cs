@@ -1,0 +1,178 @@
+using AngleSharp.Dom;
+using Microsoft.AspNetCore.Components.Web;
+using PeltaTra.UI.Blazor.Demo.Pages;
+
+namespace PeltaTra.UI.Blazor.Tests;
+
+public class InputPagesTests : DemoTestContext
+{
+    private static IElement Item(IRenderedComponent<DropDownListPage> cut, string text)
+        => cut.FindAll(".DropPanel .Item").Single(i => i.TextContent == text);
+
+    // J8: the button opens the list; a press on an item chooses it and the release closes the list.
+    [Fact]
+    public void DropDownList_choosing_an_item_closes_the_list_and_shows_it()
+    {
+        var cut = Render<DropDownListPage>();
+
+        cut.FindAll("button.DropDownButton")[0].Click();
+        Assert.Contains("isOpen", cut.FindAll("button.DropDownButton")[0].ClassName);
+        Item(cut, "Banana").MouseDown();
+        Item(cut, "Banana").MouseUp();
+
+        Assert.Empty(cut.FindAll(".DropPanel"));
+        Assert.Contains("Selected is: Banana", cut.Markup);
+        Assert.Equal("Banana", cut.FindAll("button.DropDownButton")[0].QuerySelector("span")!.TextContent);
+    }
+
+    // J8: check boxes add and remove items; the checks are still there when the list opens again.
+    [Fact]
+    public void DropDownList_check_boxes_keep_the_checked_items()
+    {
+        var cut = Render<DropDownListPage>();
+
+        cut.FindAll("button.DropDownButton")[1].Click();
+        Item(cut, "Apple").QuerySelector("input")!.Change(true);
+        Item(cut, "Pear").QuerySelector("input")!.Change(true);
+        Item(cut, "Cherry").QuerySelector("input")!.Change(true);
+        Item(cut, "Apple").QuerySelector("input")!.Change(false);
+        Assert.Contains("Checked are: Pear, Cherry", cut.Markup);
+
+        cut.FindAll("button.DropDownButton")[1].Click();
+        cut.FindAll("button.DropDownButton")[1].Click();
+
+        Assert.Equal(new[] { "Cherry", "Pear" },
+            cut.FindAll(".DropPanel .Item").Where(i => i.QuerySelector("input")!.HasAttribute("checked")).Select(i => i.TextContent));
+    }
+
+    // J10: a press on an item selects it.
+    [Fact]
+    public void ListBox_press_on_item_selects_it()
+    {
+        var cut = Render<ListBoxPage>();
+
+        cut.FindAll(".ListBox .Item").Single(i => i.TextContent == "Cherry").MouseDown();
+
+        Assert.Contains("Selected is: Cherry", cut.Markup);
+        Assert.Equal("Cherry", cut.Find(".ListBox .Item.Selected").TextContent);
+    }
+
+    // J10 rule: Home/End jump to the ends, arrows move one step and stop at both ends.
+    [Fact]
+    public void ListBox_keys_move_the_selection_and_stop_at_both_ends()
+    {
+        var cut = Render<ListBoxPage>();
+        string Press(string key)
+        {
+            cut.Find(".ListBox").KeyDown(new KeyboardEventArgs { Key = key });
+            return cut.Find(".ListBox .Item.Selected").TextContent;
+        }
+
+        Assert.Equal("Plum", Press("End"));
+        Assert.Equal("Plum", Press("ArrowDown"));
+        Assert.Equal("Pear", Press("ArrowUp"));
+        Assert.Equal("Apple", Press("Home"));
+        Assert.Equal("Apple", Press("ArrowUp"));
+        Assert.Equal("Banana", Press("ArrowDown"));
+        Assert.Contains("Selected is: Banana", cut.Markup);
+    }
+
+    // J11: typing shows the matches, a click on one puts it into the box.
+    [Fact]
+    public void SearchBox_typing_shows_matches_and_click_picks_one()
+    {
+        var cut = Render<SearchBoxPage>();
+        var box = cut.FindAll(".SearchBoxBase")[0];
+
+        box.QuerySelector("input")!.Input("lis");
+        Assert.Equal(new[] { "Lisa Bernard" }, cut.FindAll(".SearchResult").Select(r => r.TextContent));
+        cut.Find(".SearchResult").Click();
+
+        Assert.Empty(cut.FindAll(".SearchResult"));
+        Assert.Equal("Lisa Bernard", cut.FindAll(".SearchBoxBase input")[0].GetAttribute("value"));
+    }
+
+    // J11 rule: End and a first ArrowUp highlight the last result, the arrows stop at both ends,
+    // Enter picks the highlighted result.
+    [Fact]
+    public void SearchBox_keys_move_the_highlight_within_the_results_and_Enter_picks()
+    {
+        var cut = Render<SearchBoxPage>();
+        string Press(string key)
+        {
+            cut.FindAll(".SearchBoxBase input")[0].KeyDown(new KeyboardEventArgs { Key = key });
+            return cut.Find(".SearchResult.Selected").TextContent;
+        }
+
+        cut.FindAll(".SearchBoxBase input")[0].Input("son");
+        Assert.Equal(5, cut.FindAll(".SearchResult").Count);
+
+        Assert.Equal("Susan Johnson", Press("ArrowUp"));
+        Assert.Equal("Susan Johnson", Press("ArrowDown"));
+        Assert.Equal("George Anderson", Press("Home"));
+        Assert.Equal("George Anderson", Press("ArrowUp"));
+        Assert.Equal("Susan Johnson", Press("End"));
+        Assert.Equal("Jill Peterson", Press("ArrowUp"));
+        cut.FindAll(".SearchBoxBase input")[0].KeyDown(new KeyboardEventArgs { Key = "Enter" });
+
+        Assert.Empty(cut.FindAll(".SearchResult"));
+        Assert.Equal("Jill Peterson", cut.FindAll(".SearchBoxBase input")[0].GetAttribute("value"));
+    }
+
+    // J11 rule: the separator and a pick add tags; Backspace in the empty box first selects the
+    // last tag, then deletes it.
+    [Fact]
+    public void SearchBox_tags_are_added_by_separator_and_pick_and_removed_by_Backspace()
+    {
+        var cut = Render<SearchBoxPage>();
+        IElement Input() => cut.FindAll(".SearchBoxBase input")[1];
+        string[] Tags() => cut.FindAll(".SearchBoxBase")[1].QuerySelectorAll(".Tag").Select(t => t.TextContent).ToArray();
+
+        Input().Input("Fish");
+        Input().KeyDown(new KeyboardEventArgs { Key = "," });
+        Input().Input("chee");
+        cut.Find(".SearchResult").Click();
+        Assert.Equal(new[] { "Apple", "Egg", "Milk", "Fish", "Cheese" }, Tags());
+        Assert.Equal("", Input().GetAttribute("value"));
+
+        Input().KeyDown(new KeyboardEventArgs { Key = "Backspace" });
+        Assert.Equal("Cheese", cut.Find(".Tag.Selected").TextContent);
+        Input().KeyDown(new KeyboardEventArgs { Key = "Backspace" });
+
+        Assert.Equal(new[] { "Apple", "Egg", "Milk", "Fish" }, Tags());
+    }
+
+    // J11 rule: the owner bound to Tags hears of every change of the list.
+    [Fact]
+    public void SearchBox_reports_added_and_removed_tags_to_its_owner()
+    {
+        var tags = new List<string> { "Apple" };
+        var reports = new List<string>();
+        var cut = Render<SearchBox<string>>(parameters => parameters
+            .Add(p => p.ItemsSource, new List<string> { "Apple", "Egg" })
+            .Add(p => p.Tags, tags)
+            .Add(p => p.TagsChanged, changed => reports.Add(string.Join(",", changed))));
+
+        cut.Find("input").Input("Egg");
+        cut.Find("input").KeyDown(new KeyboardEventArgs { Key = "," });
+        cut.Find("input").KeyDown(new KeyboardEventArgs { Key = "Backspace" });
+        cut.Find("input").KeyDown(new KeyboardEventArgs { Key = "Backspace" });
+
+        Assert.Equal(new[] { "Apple,Egg", "Apple" }, reports);
+    }
+
+    // J11: the star in the third box toggles the favourite without picking the result.
+    [Fact]
+    public void SearchBox_favourite_star_toggles_without_picking()
+    {
+        var cut = Render<SearchBoxPage>();
+
+        cut.FindAll(".SearchBoxBase input")[2].Input("lisa");
+        cut.Find("a[title='Toggle Favorite']").Click();
+        Assert.Equal("images/star.svg", cut.Find("a[title='Toggle Favorite'] img").GetAttribute("src"));
+        cut.Find("a[title='Toggle Favorite']").Click();
+
+        Assert.Equal("images/star_filled.svg", cut.Find("a[title='Toggle Favorite'] img").GetAttribute("src"));
+        Assert.Empty(cut.FindAll(".SearchBoxBase")[2].QuerySelectorAll(".Tag"));
+    }
+}
