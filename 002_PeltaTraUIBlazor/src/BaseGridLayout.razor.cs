@@ -9,6 +9,8 @@ namespace PeltaTra.UI.Blazor;
 /// </summary>
 public abstract class BaseGridLayout<T> : ComponentBase
 {
+    private IReadOnlyDictionary<string, object> _parameters;
+
     [CascadingParameter]
     internal NextGrid<T> Grid { get; set; }
 
@@ -35,4 +37,17 @@ public abstract class BaseGridLayout<T> : ComponentBase
         => column.DataField is null ? null : item.GetPropValue(column.DataField);
 
     protected override void OnInitialized() => Grid?.AddLayout(this);
+
+    /// <summary>
+    /// The grid renders its copy of a declared layout before the layout takes new values from its
+    /// owner, so a declared layout given new values has the grid render the copy again.
+    /// </summary>
+    public override Task SetParametersAsync(ParameterView parameters)
+    {
+        var values = parameters.ToDictionary();
+        if (AutoAdd && _parameters is not null && values.Any(value => !Equals(_parameters.GetValueOrDefault(value.Key), value.Value)))
+            Grid?.Refresh();
+        _parameters = values;
+        return base.SetParametersAsync(parameters);
+    }
 }

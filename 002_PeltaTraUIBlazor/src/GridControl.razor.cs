@@ -64,6 +64,8 @@ public abstract class GridControl<T> : ComponentBase, IInplaceParent, IPopupPare
             ManagedList = _itemsSource = ItemsSource;
     }
 
+    internal void Refresh() => StateHasChanged();
+
     public void AddColumn(IGridColumn<T> column)
     {
         Columns.Add(column);

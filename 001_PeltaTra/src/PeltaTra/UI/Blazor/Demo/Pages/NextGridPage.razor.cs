@@ -162,6 +162,8 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
                 {
                     cell.AddContent(54, product.Category);
                 }));
+                // The grid groups and sorts by the property that DataField names.
+                grid.AddAttribute(55, "DataField", "Category");
                 grid.CloseComponent();
 
                 grid.OpenComponent<SpinColumn<Product>>(56);
