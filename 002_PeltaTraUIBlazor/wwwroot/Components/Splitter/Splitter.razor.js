@@ -1,3 +1,5 @@
+import { drag } from '../Drag.js';
+
 // Dragging the splitter resizes the element before it: its width for a vertical splitter, which
 // stands between side-by-side panes, and its height otherwise.
 export function connect(element) {
@@ -7,17 +9,10 @@ export function connect(element) {
         const vertical = element.classList.contains('vertical');
         const start = vertical ? down.clientX : down.clientY;
         const size = vertical ? pane.offsetWidth : pane.offsetHeight;
-        const move = e => {
+        drag(down, e => {
             const length = `${Math.max(size + (vertical ? e.clientX : e.clientY) - start, 0)}px`;
             if (vertical) pane.style.width = length; else pane.style.height = length;
             pane.style.flexShrink = '0';
-        };
-        const up = () => {
-            document.removeEventListener('mousemove', move);
-            document.removeEventListener('mouseup', up);
-        };
-        document.addEventListener('mousemove', move);
-        document.addEventListener('mouseup', up);
-        down.preventDefault();
+        });
     });
 }
