@@ -19,6 +19,11 @@ public partial class PopupMenu: ComponentBase
     /// </summary>
     private string _left;
     private string _top;
+    /// <summary>
+    /// Left and Top as last passed in.
+    /// </summary>
+    private string? _parameterLeft;
+    private string? _parameterTop;
     private DotNetObjectReference<PopupMenu>? _dotNetHelper;
     private bool _isListeningToTarget;
 
@@ -68,13 +73,14 @@ public partial class PopupMenu: ComponentBase
     }
 
     /// <summary>
-    /// Runs on every parameter update, so a parent rerender resets a right-click position back to
-    /// Left and Top.
+    /// Takes Left and Top only when they change, so a parent rerender keeps a right-click position.
     /// </summary>
     protected override void OnParametersSet() {
         base.OnParametersSet();
-        _left = Left;
-        _top = Top;    
+        if (Left != _parameterLeft || Top != _parameterTop) {
+            _left = _parameterLeft = Left;
+            _top = _parameterTop = Top;
+        }
     }
 
     /// <summary>
@@ -97,15 +103,15 @@ public partial class PopupMenu: ComponentBase
     }
 
     /// <summary>
-    /// Called from script with the click position in pixels; asks the parent to open, then stores
-    /// the position, so the parent's rerender does not put it back to Left and Top, and rerenders.
+    /// Called from script with the click position in pixels; stores it, asks the parent to open,
+    /// and rerenders.
     /// </summary>
     [JSInvokable]
     public void OnRightClick(int x, int y) {
-        _isOpen = true;
-        IsOpenChanged.InvokeAsync(_isOpen);
         _left = $"{x}px";
         _top = $"{y}px";
+        _isOpen = true;
+        IsOpenChanged.InvokeAsync(_isOpen);
         StateHasChanged();
     }
 }

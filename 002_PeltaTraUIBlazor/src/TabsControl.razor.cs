@@ -30,6 +30,9 @@ public class TabsControl : ComponentBase
             content.AddAttribute(4, "class", "TabsControl");
             content.AddAttribute(5, "b-jyry9g0w8i");
 
+            // The loop gets its own region, so the diff never pairs its buttons with the tabs in
+            // ChildContent; unscoped, two or more tabs make it recreate them on every render.
+            content.OpenRegion(6);
             foreach (Tab tab in Tabs)
             {
                 content.OpenElement(6, "button");
@@ -39,6 +42,7 @@ public class TabsControl : ComponentBase
                 content.AddContent(10, tab.ChildContent);
                 content.CloseElement();
             }
+            content.CloseRegion();
 
             content.AddContent(11, ChildContent);
             content.CloseElement();

@@ -329,6 +329,8 @@ public class PageControlPage : ComponentBase
         if (firstRender)
         {
             _activePage = InboxPage;
+            // The label reads _activePage, so the page renders again to show it.
+            StateHasChanged();
         }
     }
 
