@@ -98,21 +98,15 @@ public class OverlaysAndPanelsTests : DemoTestContext
     }
 
     [Fact]
-    public void Misc_DropDowns_RestyleProgressBar()
-    {
-        var cut = Render<MiscPage>();
-        Pick(cut, 0, "Sunken");
-        Pick(cut, 1, "Marquee");
-        Assert.Contains("ProgressBarBorderStyleSunken", cut.Find(".ProgressBar").ClassList);
-        Assert.Contains("ProgressBarBarStyleMarquee", cut.Find(".ProgressBar .Bar").ClassList);
-    }
-
-    [Fact]
-    public void Misc_AnchorDropDown_MovesCalloutArrow()
+    public void Misc_DropDowns_RestyleProgressBar_AndMoveTheCalloutArrow()
     {
         var cut = Render<MiscPage>();
         Assert.Contains("AnchorLocationBottom", cut.Find(".Callout").ClassList);
+        Pick(cut, 0, "Sunken");
+        Pick(cut, 1, "Marquee");
         Pick(cut, 2, "Left");
+        Assert.Contains("ProgressBarBorderStyleSunken", cut.Find(".ProgressBar").ClassList);
+        Assert.Contains("ProgressBarBarStyleMarquee", cut.Find(".ProgressBar .Bar").ClassList);
         Assert.Contains("AnchorLocationLeft", cut.Find(".Callout").ClassList);
     }
 
@@ -239,7 +233,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
 
     // J24
     [Fact]
-    public void Toast_AddTwice_ShowsTwoToasts()
+    public void Toast_AddTwice_ShowsTwoToasts_AndCloseRemovesOne()
     {
         var cut = Render<ToastPage>();
         ClickButton(cut, "Add");
@@ -252,14 +246,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
             Assert.Equal("Title", t.QuerySelector("h2")!.TextContent);
             Assert.Equal("abc", t.QuerySelector("section")!.TextContent);
         });
-    }
 
-    [Fact]
-    public void Toast_Close_RemovesOnlyThatToast()
-    {
-        var cut = Render<ToastPage>();
-        ClickButton(cut, "Add");
-        ClickButton(cut, "Add");
         cut.FindAll("button.CloseToast")[0].Click();
         Assert.Single(cut.FindAll(".Toast"));
     }
