@@ -134,8 +134,7 @@ public partial class DatePicker
     /// </summary>
     protected async Task HandleTodayClickAsync()
     {
-        _value = DateOnly.FromDateTime(DateTime.Now);
-        await ValueChanged.InvokeAsync(_value);
+        await SetValueAsync(DateOnly.FromDateTime(DateTime.Now));
         _isOpen = false;
     }
 
@@ -153,8 +152,7 @@ public partial class DatePicker
     {
         if(DateOnly.TryParse(value, out var date))
         {
-            _value = date;
-            await ValueChanged.InvokeAsync(_value);
+            await SetValueAsync(date);
         }
     }
 

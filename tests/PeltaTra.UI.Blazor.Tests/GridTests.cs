@@ -33,6 +33,17 @@ public abstract class GridTestBase : DemoTestContext
 
     protected static string[] Texts(IEnumerable<IElement> elements) => elements.Select(e => e.TextContent.Trim()).ToArray();
 
+    /// <summary>One group header per category, each over the four rows of its category.</summary>
+    protected static void AssertGroupedByCategory<T>(IRenderedComponent<T> cut) where T : IComponent
+    {
+        var groups = Texts(cut.FindAll("th.GroupHeader"));
+        Assert.Equal(new[] { "Furniture", "Food", "Technology" }, groups);
+        var bodies = cut.FindAll("tbody");
+        Assert.Equal(new[] { 4, 4, 4 }, bodies.Select(b => b.QuerySelectorAll("tr.GridRow").Length));
+        for (int i = 0; i < groups.Length; i++)
+            Assert.All(bodies[i].QuerySelectorAll("tr.GridRow"), r => Assert.Equal(groups[i], r.QuerySelectorAll("td")[1].TextContent));
+    }
+
     /// <summary>The first cell of every row, in the order shown.</summary>
     protected static string[] Names<T>(IRenderedComponent<T> cut) where T : IComponent
         => Texts(cut.FindAll("tbody tr.GridRow").Select(r => r.QuerySelector("td")));
@@ -164,12 +175,7 @@ public class GridTests : GridTestBase
 
         cut.FindAll("button").Single(b => b.TextContent == "Group by Category").Click();
 
-        var groups = Texts(cut.FindAll("th.GroupHeader"));
-        Assert.Equal(new[] { "Furniture", "Food", "Technology" }, groups);
-        var bodies = cut.FindAll("tbody");
-        Assert.Equal(new[] { 4, 4, 4 }, bodies.Select(b => b.QuerySelectorAll("tr.GridRow").Length));
-        for (int i = 0; i < groups.Length; i++)
-            Assert.All(bodies[i].QuerySelectorAll("tr.GridRow"), r => Assert.Equal(groups[i], r.QuerySelectorAll("td")[1].TextContent));
+        AssertGroupedByCategory(cut);
     }
 
     [Fact] // J26
@@ -230,12 +236,7 @@ public class NextGridRulesTests : GridTestBase
         var cut = Render<NextGridPage>();
 
         Header(cut, "Category").QuerySelector("button.GroupButton").Click();
-        var groups = Texts(cut.FindAll("th.GroupHeader"));
-        Assert.Equal(new[] { "Furniture", "Food", "Technology" }, groups);
-        var bodies = cut.FindAll("tbody");
-        Assert.Equal(new[] { 4, 4, 4 }, bodies.Select(b => b.QuerySelectorAll("tr.GridRow").Length));
-        for (int i = 0; i < groups.Length; i++)
-            Assert.All(bodies[i].QuerySelectorAll("tr.GridRow"), r => Assert.Equal(groups[i], r.QuerySelectorAll("td")[1].TextContent));
+        AssertGroupedByCategory(cut);
         Assert.Equal("Ungroup", Header(cut, "Category").QuerySelector("button.GroupButton").TextContent);
 
         Header(cut, "Category").QuerySelector("button.GroupButton").Click();
