@@ -81,9 +81,13 @@ public partial class DatePicker : ComponentBase
                     panel.OpenElement(27, "div");
                     panel.AddAttribute(28, "class", "Buttons");
                     panel.AddAttribute(29, ScopeAttribute);
-                    panel.OpenComponent<Button>(30);
-                    panel.AddAttribute(31, "OnClick", EventCallback.Factory.Create(this, HandleTodayClickAsync));
-                    panel.AddAttribute(32, "ChildContent", (RenderFragment)(buttonContent => buttonContent.AddContent(33, "Today")));
+                    // As in the calendar, a press keeps the focus where it is, so an editor in a
+                    // grid cell is still editing when the click lands.
+                    panel.AddEventPreventDefaultAttribute(30, "onmousedown", true);
+                    panel.AddEventStopPropagationAttribute(31, "onmousedown", true);
+                    panel.OpenComponent<Button>(32);
+                    panel.AddAttribute(33, "OnClick", EventCallback.Factory.Create(this, HandleTodayClickAsync));
+                    panel.AddAttribute(34, "ChildContent", (RenderFragment)(buttonContent => buttonContent.AddContent(35, "Today")));
                     panel.CloseComponent();
                     panel.CloseElement();
                 }

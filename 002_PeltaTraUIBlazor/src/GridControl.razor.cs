@@ -8,7 +8,7 @@ namespace PeltaTra.UI.Blazor;
 /// Shared base of the data grids: the columns, the source and working lists, the selection, focus and
 /// sort state, and the inplace editing of one cell at a time.
 /// </summary>
-public abstract class GridControl<T> : ComponentBase, IInplaceParent, IPopupParent
+public abstract class GridControl<T> : ComponentBase, IInplaceParent
 {
     private IEnumerable _itemsSource;
     private int _selectedColumn = -1;
@@ -109,7 +109,7 @@ public abstract class GridControl<T> : ComponentBase, IInplaceParent, IPopupPare
         if (colIndex >= 0 && colIndex < Columns.Count)
             _selectedColumn = colIndex;
 
-        var items = ManagedList?.OfType<T>().ToList() ?? new();
+        var items = ShownItems();
         int rowIndex = items.IndexOf(SelectedItem) + rowDelta;
         if (rowDelta != 0 && rowIndex >= 0 && rowIndex < items.Count)
         {
@@ -117,6 +117,13 @@ public abstract class GridControl<T> : ComponentBase, IInplaceParent, IPopupPare
             await SelectedItemChanged.InvokeAsync(SelectedItem);
         }
     }
+
+    /// <summary>
+    /// The items in the order shown: the working list, group after group when it is grouped.
+    /// </summary>
+    public List<T> ShownItems()
+        => (ManagedList as IEnumerable<IGrouping<object, T>>)?.SelectMany(group => group).ToList()
+            ?? ManagedList?.OfType<T>().ToList() ?? new();
 
     public bool IsEditingCell(int colIndex, T item)
         => _editingColumn == colIndex && EqualityComparer<T>.Default.Equals(item, _editingItem);

@@ -14,6 +14,7 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
 {
     private ElementReference _reference;
     private T _value;
+    private string _text;
 
     [CascadingParameter]
     internal IInplaceParent InplaceParent { get; set; }
@@ -58,13 +59,14 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
         __builder.AddEventStopPropagationAttribute(6, "onmousedown", true);
         __builder.AddAttribute(7, "onfocus", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>(this, HandleFocus));
         __builder.AddAttribute(8, "onblur", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<Microsoft.AspNetCore.Components.Web.FocusEventArgs>(this, HandleBlur));
-        __builder.AddAttribute(9, "value", Microsoft.AspNetCore.Components.BindConverter.FormatValue(
+        // Text being typed stays as typed; otherwise the box shows the value.
+        __builder.AddAttribute(9, "value", (object)_text ?? Microsoft.AspNetCore.Components.BindConverter.FormatValue(
     _value));
-        __builder.AddAttribute(10, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.CreateBinder(
-    this, __value => _value = __value, _value));
+        __builder.AddAttribute(10, "onchange", Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, TakeText));
         __builder.SetUpdatesAttributeName("value");
-        __builder.AddAttribute(11, "b-qovchzg0la");
-        __builder.AddElementReferenceCapture(12, __value => _reference = __value);
+        __builder.AddAttribute(11, "placeholder", Placeholder);
+        __builder.AddAttribute(12, "b-qovchzg0la");
+        __builder.AddElementReferenceCapture(13, __value => _reference = __value);
         // </input>
         __builder.CloseElement();
     }
@@ -86,13 +88,15 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
     }
 
     /// <summary>
-    /// Each parameter update overwrites the local value with Value, dropping any text not yet
-    /// reported.
+    /// A new value from the owner replaces the text being typed; the owner passing back the value
+    /// just reported keeps it.
     /// </summary>
     protected override void OnParametersSet()
     {
         base.OnParametersSet();
 
+        if (!EqualityComparer<T>.Default.Equals(this.Value, _value))
+            _text = null;
         _value = this.Value;
     }
 
@@ -110,10 +114,22 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
 
     protected void HandleInput(ChangeEventArgs eventArgs)
     {
-        // The input event carries the text, which the framework's converter turns into T; text
-        // that does not convert yet, such as a half-typed date, is not reported.
-        if (BindConverter.TryConvertTo<T>(eventArgs.Value, System.Globalization.CultureInfo.CurrentCulture, out T value))
+        // The input event carries the text, which the framework's converter turns into T; only
+        // text that reads as its value is reported, so a half-typed date such as "3/1" is not.
+        _text = (string)eventArgs.Value;
+        if (BindConverter.TryConvertTo<T>(_text, System.Globalization.CultureInfo.CurrentCulture, out T value)
+            && $"{BindConverter.FormatValue(value)}" == _text)
             SetValue(value);
+    }
+
+    /// <summary>
+    /// Enter or leaving the box takes any typed text that converts; the box then shows the value.
+    /// </summary>
+    private void TakeText()
+    {
+        if (_text is not null && BindConverter.TryConvertTo<T>(_text, System.Globalization.CultureInfo.CurrentCulture, out T value))
+            SetValue(value);
+        _text = null;
     }
 
     protected virtual async Task HandleKeyDownAsync(KeyboardEventArgs eventArgs)
@@ -121,16 +137,17 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
         // If we are in the part of the inplace system answer to the <enter> key and end editing
         if (this.InplaceParent != null && eventArgs.Key == "Enter")
         {
+            TakeText();
             await this.InplaceParent.EndEditingAsync(true);
         }
     }
 
     /// <summary>
-    /// Returns the Value parameter, not the local value being edited.
+    /// Returns the value last reported or taken, which the owner may not have passed back yet.
     /// </summary>
     public object GetValue()
     {
-        return this.Value;
+        return _value;
     }
 
     public void SetValue(T value)

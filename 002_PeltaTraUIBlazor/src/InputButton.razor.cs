@@ -29,8 +29,10 @@ namespace PeltaTra.UI.Blazor
             Microsoft.AspNetCore.Components.Web.WebRenderTreeBuilderExtensions.AddEventStopPropagationAttribute(__builder, 6, "onmouseup", true);
             // Key presses on the button do not trigger the browser's default action.
             Microsoft.AspNetCore.Components.Web.WebRenderTreeBuilderExtensions.AddEventPreventDefaultAttribute(__builder, 7, "onkeydown", true);
-            __builder.AddAttribute(8, "b-hgysxgcnb4");
-            __builder.AddContent(9, ChildContent);
+            // A plain button, so inside a form it submits nothing.
+            __builder.AddAttribute(8, "type", "button");
+            __builder.AddAttribute(9, "b-hgysxgcnb4");
+            __builder.AddContent(10, ChildContent);
             __builder.CloseElement();
         }
     }

@@ -329,9 +329,8 @@ namespace PeltaTra.UI.Blazor
         }
 
         /// <summary>
-        /// Home and End jump to the first and last item of ItemsSource, not of the sorted or
-        /// grouped view, so the keys follow source order. A new selection is reported through
-        /// SelectedItemChanged, as a click reports it.
+        /// Home, End, ArrowUp and ArrowDown follow the rows as shown, sorted or grouped. A new
+        /// selection is reported through SelectedItemChanged, as a click reports it.
         /// </summary>
         private async Task HandleKeyDown(KeyboardEventArgs e)
         {
@@ -344,13 +343,13 @@ namespace PeltaTra.UI.Blazor
                 if (e.Key == "Home")
                 {
                     IsPreventKey = true;
-                    var list = ItemsSource.Cast<T>().ToList();
+                    var list = ShownItems();
                     SelectedItem = list.FirstOrDefault();
                 }
                 if (e.Key == "End")
                 {
                     IsPreventKey = true;
-                    var list = ItemsSource.Cast<T>().ToList();
+                    var list = ShownItems();
                     SelectedItem = list.LastOrDefault();
                 }
 
@@ -372,8 +371,8 @@ namespace PeltaTra.UI.Blazor
                     if (SelectedItem != null)
                     {
                         IsPreventKey = true;
-                        var list = ItemsSource.Cast<T>().ToList();
-                        // IndexOf returns -1 when the selected item is not in ItemsSource;
+                        var list = ShownItems();
+                        // IndexOf returns -1 when the selected item is not shown;
                         // ArrowDown then selects the first item, while ArrowUp does nothing.
                         var index = list.IndexOf(SelectedItem);
                         if (index > 0)
@@ -387,7 +386,7 @@ namespace PeltaTra.UI.Blazor
                     IsPreventKey = true;
                     if (SelectedItem != null)
                     {
-                        var list = ItemsSource.Cast<T>().ToList();
+                        var list = ShownItems();
                         var index = list.IndexOf(SelectedItem);
                         if (index < list.Count - 1)
                         {

@@ -51,8 +51,30 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal(new[] { Today.ToString(), Today.ToString() }, PickerTexts(cut));
     }
 
+    // J9: a date typed key by key stays as typed, and once whole it shows in all three controls.
+    [Fact]
+    public void DatePicker_date_typed_key_by_key_is_taken_when_whole()
+    {
+        var cut = Render<DatePickerPage>();
+        var date = new DateOnly(Today.Year + 1, 3, 15);
+        var text = date.ToString();
+
+        for (int length = 1; length <= text.Length; length++)
+        {
+            cut.FindAll("input.InplaceInput")[0].Input(text[..length]);
+            Assert.Equal(text[..length], PickerTexts(cut)[0]);
+            if (length < text.Length)
+                Assert.Contains($"Date selected is: {Today}", cut.Markup);
+        }
+
+        Assert.Contains($"Date selected is: {date}", cut.Markup);
+        Assert.Equal(text, PickerTexts(cut)[1]);
+        Assert.Equal(MonthYear(3, date.Year), cut.Find(".DateSelector header h2").TextContent);
+        Assert.Equal("15", cut.Find(".DateSelector .selectedDay").TextContent);
+    }
+
     // J9 rule: a valid typed date reaches the page, the other picker and the calendar (even in
-    // another month); text that is no date changes nothing.
+    // another month); text that is no date changes nothing, and leaving the box shows the date.
     [Fact]
     public void DatePicker_typed_date_updates_the_others_and_invalid_text_is_ignored()
     {
@@ -61,6 +83,7 @@ public class CalendarPathPlannerTests : DemoTestContext
 
         cut.FindAll("input.InplaceInput")[0].Input(date.ToString(CultureInfo.CurrentCulture));
         cut.FindAll("input.InplaceInput")[1].Input("no date");
+        cut.FindAll("input.InplaceInput")[1].Change("no date");
 
         Assert.Contains($"Date selected is: {date}", cut.Markup);
         Assert.Equal(date.ToString(), PickerTexts(cut)[1]);

@@ -231,6 +231,20 @@ public class NextGridRulesTests : GridTestBase
     }
 
     [Fact]
+    public void AddDialog_SpinButton_StepsThePrice_AndKeepsTheDialogOpen()
+    {
+        var cut = Render<NextGridPage>();
+        cut.FindAll(".ToolButton").First(b => b.TextContent.Contains("Add")).Click();
+        cut.Find("form input.TextBox").Input("Lamp");
+
+        Dialog(cut, "Add product").QuerySelector(".SpinButtons button").Click();
+
+        Assert.Contains("open", Dialog(cut, "Add product").ClassName);
+        Assert.Equal("1", Dialog(cut, "Add product").QuerySelector(".SpinTextBox input").GetAttribute("value"));
+        Assert.Equal(12, Products.Count);
+    }
+
+    [Fact]
     public void CategoryGroupButton_GroupsTheRows_AndUngroupRestoresThem()
     {
         var cut = Render<NextGridPage>();
@@ -301,6 +315,20 @@ public class NextGridRulesTests : GridTestBase
         key("ArrowRight");
         Assert.Contains("IsSelected", Cell(cut, 0, 1).ClassName);
         Assert.DoesNotContain("IsSelected", Cell(cut, 0, 0).ClassName);
+    }
+
+    [Fact]
+    public void ArrowDown_AfterAHeaderSort_SelectsTheNextRowShown()
+    {
+        var cut = Render<NextGridPage>();
+        Header(cut, "Product").Click();
+        var names = Names(cut);
+        Cell(cut, 0, 0).MouseDown();
+
+        cut.Find("table.NextGrid").KeyDown(new KeyboardEventArgs { Key = "ArrowDown" });
+
+        Assert.Equal(names[1], cut.Instance.SelectedProduct.Name);
+        Assert.Contains("IsSelected", Cell(cut, 1, 0).ClassName);
     }
 
     [Fact]
