@@ -59,7 +59,7 @@ public class DetailsGridLayout<T> : BaseGridLayout<T>
 
             foreach (var column in Columns)
             {
-                if (!column.Visible)
+                if (!GetIsColVisible(Columns.IndexOf(column)))
                 {
                     continue;
                 }

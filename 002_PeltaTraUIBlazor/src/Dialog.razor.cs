@@ -12,7 +12,7 @@ namespace PeltaTra.UI.Blazor;
 /// PrimaryButton, and every button click closes the dialog before reporting which button was
 /// pressed.
 /// </summary>
-public class Dialog : ComponentBase
+public class Dialog : ComponentBase, IAsyncDisposable
 {
     /// <summary>
     /// Copied from IsOpen only once, in OnInitialized, and set false on any button click; rendering
@@ -332,6 +332,12 @@ public class Dialog : ComponentBase
         base.OnAfterRender(firstRender);
     }
 
+    public async ValueTask DisposeAsync()
+    {
+        if (jsModule != null)
+            await jsModule.DisposeAsync();
+    }
+
 [Inject]
     private IJSRuntime JSRuntime { get; set; }
 
@@ -345,26 +351,27 @@ public class Dialog : ComponentBase
 
     /// <summary>
     /// The close state is reported before the button, so a parent bound to IsOpen sees the dialog
-    /// close before handling the answer. Neither callback is awaited.
+    /// close before handling the answer. Both callbacks are awaited, so a failing handler fails the
+    /// click.
     /// </summary>
-    private void HandleButtonClick(DialogButton dialogButton)
+    private async Task HandleButtonClick(DialogButton dialogButton)
     {
         _isOpen = false;
-        IsOpenChanged.InvokeAsync(_isOpen);
-        OnButtonClick.InvokeAsync(dialogButton);
+        await IsOpenChanged.InvokeAsync(_isOpen);
+        await OnButtonClick.InvokeAsync(dialogButton);
     }
 
     /// <summary>
     /// Bound on the outer backdrop div, so Enter pressed in any child element bubbles here unless
     /// the child stops propagation.
     /// </summary>
-    protected void HandleKeyDown(KeyboardEventArgs eventArgs)
+    protected async Task HandleKeyDown(KeyboardEventArgs eventArgs)
     {
         if (eventArgs.Key == "Enter")
         {
             if (PrimaryButton.HasValue)
             {
-                HandleButtonClick(PrimaryButton.Value);
+                await HandleButtonClick(PrimaryButton.Value);
             }
         }
     }

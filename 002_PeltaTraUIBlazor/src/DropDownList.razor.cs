@@ -16,8 +16,8 @@ public partial class DropDownList<T> : CustomComponent
     [Parameter] public bool CheckBoxes { get; set; }
 
     /// <summary>
-    /// A null list is swapped for an empty one at initialization, so the checkbox code can add and
-    /// remove items directly.
+    /// A null list is swapped for an empty one whenever it is passed, so the checkbox code can add
+    /// and remove items directly.
     /// </summary>
     [Parameter] [AllowNull] public IList<T> CheckedItems { get; set; }
 
@@ -112,12 +112,12 @@ public partial class DropDownList<T> : CustomComponent
     /// CheckedItems is replaced only when null, so a list the owner passes in is the one that gets
     /// changed.
     /// </summary>
-    protected override void OnInitialized()
+    protected override void OnParametersSet()
     {
         if (CheckedItems is null)
             CheckedItems = new List<T>();
         
-        base.OnInitialized();
+        base.OnParametersSet();
     }
 }
 

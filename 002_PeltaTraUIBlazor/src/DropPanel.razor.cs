@@ -11,9 +11,10 @@ namespace PeltaTra.UI.Blazor
     /// Drop-down container that imports its own JS module after the first render and reports clicks
     /// outside its element through OnClickOutside.
     /// </summary>
-    public class DropPanel : ComponentBase
+    public class DropPanel : ComponentBase, IAsyncDisposable
     {
         private IJSObjectReference _javaScript;
+        private DotNetObjectReference<DropPanel> _thisAsRef;
 
         private ElementReference _reference;
 
@@ -71,14 +72,25 @@ namespace PeltaTra.UI.Blazor
                 // JS modules can only be imported after the element exists in the browser, which
                 // is why this runs on the first render and not during initialisation.
                 _javaScript = await JSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/PeltaTra.UI.Blazor/Components/TextBox/DropPanel.razor.js");
-                DotNetObjectReference<DropPanel> thisAsRef = DotNetObjectReference.Create(this);
-                await _javaScript.InvokeAsync<object>("connect", thisAsRef, _reference);
+                _thisAsRef = DotNetObjectReference.Create(this);
+                await _javaScript.InvokeAsync<object>("connect", _thisAsRef, _reference);
                 // The first render has already finished, so StateHasChanged is needed to render
                 // again with the IsOpen class.
                 _isOpen = true;
                 StateHasChanged();
             }
             base.OnAfterRender(firstRender);
+        }
+
+        /// <summary>
+        /// The script stops listening once the panel has left the page; the references are released
+        /// here.
+        /// </summary>
+        public async ValueTask DisposeAsync()
+        {
+            _thisAsRef?.Dispose();
+            if (_javaScript != null)
+                await _javaScript.DisposeAsync();
         }
 
         /// <summary>

@@ -4,10 +4,13 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace PeltaTra.UI.Blazor;
 
 /// <summary>
-/// Footer row with one cell per visible column, showing the column's FooterText.
+/// Footer row with one cell per column the grid shows cells for, showing the column's FooterText.
 /// </summary>
 public class GridFooters<T> : ComponentBase
 {
+    [CascadingParameter]
+    internal IGridCellsControl<T> GridControl { get; set; }
+
     [Parameter]
     public List<IGridColumn<T>> Columns { get; set; }
 
@@ -16,7 +19,7 @@ public class GridFooters<T> : ComponentBase
         builder.OpenElement(0, "tfoot");
         builder.OpenElement(1, "tr");
         builder.AddAttribute(2, "class", "GridFooters");
-        foreach (var column in Columns.Where(column => column.Visible))
+        foreach (var column in Columns.Where(GridControl.GetIsColVisible))
         {
             builder.OpenComponent<GridFooter>(3);
             builder.AddAttribute(4, "ChildContent", (RenderFragment)(footer => footer.AddContent(5, column.FooterText)));

@@ -160,15 +160,15 @@ namespace PeltaTra.UI.Blazor
 
         /// <summary>
         /// Called from JavaScript with the pointer's position in the viewport, which is passed to
-        /// OnPopup in ScreenX and ScreenY, the only fields filled in.
+        /// OnPopup in ClientX and ClientY, the only fields filled in.
         /// </summary>
         [JSInvokable]
         public void OnRightClick(int x, int y)
         {
             Console.WriteLine($"Right click: {x}, {y}");
             var eventArgs = new MouseEventArgs();
-            eventArgs.ScreenX = x;
-            eventArgs.ScreenY = y;
+            eventArgs.ClientX = x;
+            eventArgs.ClientY = y;
             OnPopup.InvokeAsync(eventArgs);
         }
     }

@@ -72,11 +72,11 @@ public class GridHeaders<T> : ComponentBase
         builder.OpenElement(16, "tr");
         builder.AddAttribute(17, "class", "GridHeaders");
 
-        // Hidden columns produce no header cell, so header positions match only the visible cells
-        // the layouts emit in the same column order.
+        // Hidden columns, and the details column, produce no header cell, so header positions match
+        // only the cells the layouts emit in the same column order.
         foreach (var column in Columns)
         {
-            if (!column.Visible)
+            if (!GridControl.GetIsColVisible(column))
             {
                 continue;
             }
@@ -118,16 +118,15 @@ public class GridHeaders<T> : ComponentBase
     }
 
     /// <summary>
-    /// Opens the shared popup at the pointer for the column. ScreenX/ScreenY carry the pointer's
-    /// position in the page's viewport, so a click at 300,200 places the menu at left 300px, top
-    /// 200px.
+    /// Opens the shared popup at the pointer for the column. ClientX/ClientY are the pointer's
+    /// position in the viewport, so a click at 300,200 places the menu at left 300px, top 200px.
     /// </summary>
     private void HandlePopup(IGridColumn<T> column, MouseEventArgs eventArgs)
     {
         _popupColumn = column;
         _popupVisible = true;
-        _popupLeft = $"{eventArgs.ScreenX}px";
-        _popupTop = $"{eventArgs.ScreenY}px";
+        _popupLeft = $"{eventArgs.ClientX}px";
+        _popupTop = $"{eventArgs.ClientY}px";
         // Needed because the state change comes from a child's callback rather than from this
         // component's own parameters.
         StateHasChanged();

@@ -10,7 +10,7 @@ namespace PeltaTra.UI.Blazor;
 /// Column resize handle whose drag behaviour is attached by a JavaScript module after the first
 /// render.
 /// </summary>
-public class HeaderDivider : ComponentBase
+public class HeaderDivider : ComponentBase, IAsyncDisposable
 {
     private ElementReference _reference;
     private IJSObjectReference JsModule = default!;
@@ -47,5 +47,11 @@ public class HeaderDivider : ComponentBase
             await JsModule.InvokeAsync<object>("setupHeaderDivider", _reference);
         }
         base.OnAfterRender(firstRender);
+    }
+
+    public async ValueTask DisposeAsync()
+    {
+        if (JsModule != null)
+            await JsModule.DisposeAsync();
     }
 }

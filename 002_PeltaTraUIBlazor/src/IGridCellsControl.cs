@@ -7,4 +7,6 @@ internal interface IGridCellsControl<T>
     void UngroupBy(IGridColumn<T> column);
 
     void HandleSort(IGridColumn<T> column, SortDirection sortDirection);
+
+    bool GetIsColVisible(IGridColumn<T> column);
 }

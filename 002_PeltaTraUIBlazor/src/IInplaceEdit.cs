@@ -10,5 +10,5 @@ public interface IInplaceEdit
 
 public interface IInplaceEdit<T> : IInplaceEdit
 {
-    void SetValue(T value);
+    Task SetValue(T value);
 }

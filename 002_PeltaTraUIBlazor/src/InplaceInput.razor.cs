@@ -112,23 +112,23 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
         InplaceParent?.SetEditorFocused(true);
     }
 
-    protected void HandleInput(ChangeEventArgs eventArgs)
+    protected async Task HandleInput(ChangeEventArgs eventArgs)
     {
         // The input event carries the text, which the framework's converter turns into T; only
         // text that reads as its value is reported, so a half-typed date such as "3/1" is not.
         _text = (string)eventArgs.Value;
         if (BindConverter.TryConvertTo<T>(_text, System.Globalization.CultureInfo.CurrentCulture, out T value)
             && $"{BindConverter.FormatValue(value)}" == _text)
-            SetValue(value);
+            await SetValue(value);
     }
 
     /// <summary>
     /// Enter or leaving the box takes any typed text that converts; the box then shows the value.
     /// </summary>
-    private void TakeText()
+    private async Task TakeText()
     {
         if (_text is not null && BindConverter.TryConvertTo<T>(_text, System.Globalization.CultureInfo.CurrentCulture, out T value))
-            SetValue(value);
+            await SetValue(value);
         _text = null;
     }
 
@@ -137,7 +137,7 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
         // If we are in the part of the inplace system answer to the <enter> key and end editing
         if (this.InplaceParent != null && eventArgs.Key == "Enter")
         {
-            TakeText();
+            await TakeText();
             await this.InplaceParent.EndEditingAsync(true);
         }
     }
@@ -150,10 +150,10 @@ public class InplaceInput<T> : ComponentBase, IInplaceEdit<T>
         return _value;
     }
 
-    public void SetValue(T value)
+    public async Task SetValue(T value)
     {
         _value = value;
 
-        ValueChanged.InvokeAsync(this._value);
+        await ValueChanged.InvokeAsync(this._value);
     }
 }

@@ -110,9 +110,8 @@ namespace PeltaTra.UI.Blazor
         {
             var cssClass = "Item ";
             cssClass += ItemCssClass;
-            // Compares references after boxing, so for value types two equal values box separately
-            // and never match; for reference types only the identical instance is marked.
-            if ((object)item == (object)SelectedItem)
+            // T's default equality, so equal values of a value type match as well.
+            if (EqualityComparer<T>.Default.Equals(item, SelectedItem))
             {
                 cssClass += " ";
                 cssClass += string.IsNullOrEmpty(SelectedItemCssClass) switch

@@ -17,7 +17,7 @@ namespace PeltaTra.UI.Blazor
     /// type without restating it.
     /// </summary>
     [CascadingTypeParameter("T")]
-    public class NextGrid<T> : GridControl<T>, IGridCellsControl<T>
+    public class NextGrid<T> : GridControl<T>, IGridCellsControl<T>, IAsyncDisposable
     {
         #region Private Fields
         private IJSObjectReference _objectReference;
@@ -41,7 +41,7 @@ namespace PeltaTra.UI.Blazor
         {
             builder.OpenElement(36, "span");
             builder.AddAttribute(37, "b-qhew7i48fs");
-            builder.AddContent(38, context.Key.ToString());
+            builder.AddContent(38, context.Key?.ToString());
             builder.CloseElement();
         };
         [Parameter]
@@ -208,6 +208,13 @@ namespace PeltaTra.UI.Blazor
         {
             return "NextGrid";
         }
+
+        /// <summary>
+        /// Whether the column has a header, a cell in each row and a footer: it is visible and is not
+        /// the active layout's details column, which shows in a row of its own.
+        /// </summary>
+        public bool GetIsColVisible(IGridColumn<T> column)
+            => column.Visible && !(ActiveGridLayout is DetailsGridLayout<T> layout && layout.DetailsCol == Columns.IndexOf(column));
         #endregion
 
         #region Public Methods
@@ -219,17 +226,17 @@ namespace PeltaTra.UI.Blazor
         {
             if (!_groups.Contains(column))
             {
-                _groups.Add(column);
                 string propertyName = column.DataField;
 
-                // Grouping reads the DataField property by reflection on T; an empty field name or
-                // a property not found on T still records the column as grouped but leaves
-                // ManagedList unchanged.
+                // Grouping reads the DataField property by reflection on T; with an empty field
+                // name or a property not found on T the column is not grouped and ManagedList stays
+                // as it is.
                 if (ItemsSource != null && !string.IsNullOrEmpty(propertyName))
                 {
                     PropertyInfo? propertyInfo = typeof(T).GetProperty(propertyName);
                     if (propertyInfo != null)
                     {
+                        _groups.Add(column);
                         // Grouping always starts from ItemsSource, so any earlier sort or grouping
                         // in ManagedList is discarded; with a second grouping column only the
                         // newest one shapes the groups.
@@ -414,14 +421,26 @@ namespace PeltaTra.UI.Blazor
             await base.OnAfterRenderAsync(firstRender);
         }
 
+        public async ValueTask DisposeAsync()
+        {
+            if (_objectReference != null)
+                await _objectReference.DisposeAsync();
+        }
+
         /// <summary>
-        /// Ungrouping restores the unsorted ItemsSource even if other grouping columns remain in
-        /// the list.
+        /// Ungrouping restores the unsorted ItemsSource; when other grouping columns remain, the
+        /// newest of them groups it again.
         /// </summary>
         public void UngroupBy(IGridColumn<T> gridColumn)
         {
             _groups.Remove(gridColumn);
             ManagedList = ItemsSource;
+            if (_groups.Count > 0)
+            {
+                var newest = _groups[^1];
+                _groups.Remove(newest);
+                GroupBy(newest);
+            }
             StateHasChanged();
         }
 

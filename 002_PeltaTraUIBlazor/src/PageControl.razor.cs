@@ -19,6 +19,10 @@ namespace PeltaTra.UI.Blazor
         /// change it and report the change through ActivePageChanged.
         /// </summary>
         private PageSheet _activePage = null!;
+        /// <summary>
+        /// ActivePage as the owner passed it last.
+        /// </summary>
+        private PageSheet _ownerActivePage = null!;
         private List<PageSheet> Pages = new();
         #endregion
 
@@ -179,8 +183,8 @@ namespace PeltaTra.UI.Blazor
         }
 
         /// <summary>
-        /// Closing removes the active page and moves to the page before it; closing the first page
-        /// leaves no page active, even when others remain.
+        /// Closing removes the active page and moves to the page before it, or to the new first
+        /// page when the first is closed; closing the last page left leaves none active.
         /// </summary>
         private async Task HandleCloseClick()
         {
@@ -189,7 +193,7 @@ namespace PeltaTra.UI.Blazor
                 // IndexOf is -1 when _activePage was never registered, and RemoveAt then throws.
                 int index = Pages.IndexOf(_activePage);
                 Pages.RemoveAt(index);
-                PageSheet? pageSheet = index > 0 ? Pages[index - 1] : null;
+                PageSheet? pageSheet = index > 0 ? Pages[index - 1] : Pages.FirstOrDefault();
                 await ChangeActivePageAsync(pageSheet);
             }
         }
@@ -202,13 +206,23 @@ namespace PeltaTra.UI.Blazor
 
         #region Protected Methods
         /// <summary>
-        /// Copies the initial ActivePage once; later parameter changes are not copied into
-        /// _activePage.
+        /// Copies the initial ActivePage; SetParametersAsync takes a new one.
         /// </summary>
         protected override void OnInitialized()
         {
             base.OnInitialized();
             _activePage = ActivePage;
+        }
+
+        /// <summary>
+        /// A page the owner passes anew becomes the active page; a page chosen here stays active
+        /// until then.
+        /// </summary>
+        public override Task SetParametersAsync(ParameterView parameters)
+        {
+            if (parameters.TryGetValue(nameof(ActivePage), out PageSheet page) && page != _ownerActivePage)
+                _activePage = _ownerActivePage = page;
+            return base.SetParametersAsync(parameters);
         }
         #endregion
     }

@@ -51,8 +51,8 @@ namespace PeltaTra.UI.Blazor
         {
             // Maps Value onto Min..Max as a percentage, e.g. Min 0, Max 200, Value 50 gives "25%".
             // Values outside the range give widths below 0% or above 100%, and Max equal to Min
-            // divides by zero.
-            return ((((Value - Min) / (Max - Min)) * 100)).ToString() + "%";
+            // divides by zero. The number is written as CSS reads it, with a point in any culture.
+            return ((((Value - Min) / (Max - Min)) * 100)).ToString(System.Globalization.CultureInfo.InvariantCulture) + "%";
         }
 
         /// <summary>

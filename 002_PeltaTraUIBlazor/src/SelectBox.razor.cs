@@ -183,7 +183,7 @@ namespace PeltaTra.UI.Blazor
 
         protected async Task Search(string text)
         {
-            if (ItemsSource != null && !string.IsNullOrWhiteSpace(text))
+            if (ItemsSource != null && !string.IsNullOrWhiteSpace(text) && text.Length >= MinCharacterCount)
             {
                 // Cast throws when an item in ItemsSource is not of type T.
                 List<T> items = ItemsSource.Cast<T>().ToList();

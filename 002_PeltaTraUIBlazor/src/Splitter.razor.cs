@@ -4,7 +4,7 @@ using Microsoft.JSInterop;
 
 namespace PeltaTra.UI.Blazor
 {
-    public class Splitter : ComponentBase
+    public class Splitter : ComponentBase, IAsyncDisposable
     {
         [Parameter]
         public string Size { get; set; } = "6px";
@@ -92,6 +92,12 @@ namespace PeltaTra.UI.Blazor
                 await jsModule.InvokeAsync<object>("connect", ElementReference);
             }
             base.OnAfterRender(firstRender);
+        }
+
+        public async ValueTask DisposeAsync()
+        {
+            if (jsModule != null)
+                await jsModule.DisposeAsync();
         }
     }
 }

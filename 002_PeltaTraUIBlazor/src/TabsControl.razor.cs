@@ -54,10 +54,10 @@ public class TabsControl : ComponentBase
     /// Sets the index before notifying, and calls StateHasChanged itself because ActiveTabIndex is
     /// changed here instead of by the parent.
     /// </summary>
-    private void ActivateTab(Tab tab)
+    private async Task ActivateTab(Tab tab)
     {
         ActiveTabIndex = Tabs.IndexOf(tab);
-        OnActiveChanged.InvokeAsync(ActiveTabIndex);
+        await OnActiveChanged.InvokeAsync(ActiveTabIndex);
         Console.WriteLine($"Updated active tab: {ActiveTabIndex}");
         StateHasChanged();
     }

@@ -24,10 +24,14 @@ public class TagsBar : ComponentBase
     public EventCallback<int?> SelectedTagIndexChanged { get; set; }
 
     private int? _selectedTagIndex;
+    /// <summary>
+    /// SelectedTagIndex as the owner passed it last.
+    /// </summary>
+    private int? _ownerSelectedTagIndex;
 
     /// <summary>
-    /// Shares the same list as the Tags parameter taken at initialization, so RemoveAt also changes
-    /// the caller's list.
+    /// Shares the same list as the Tags parameter last passed, so RemoveAt also changes the
+    /// caller's list.
     /// </summary>
     private List<string> _tags;
 
@@ -70,15 +74,20 @@ public class TagsBar : ComponentBase
         await SelectAt(tagIndex);
     }
 
-    protected override void OnInitialized()
+    /// <summary>
+    /// Takes the Tags list on every update, and SelectedTagIndex when the owner passes a new one.
+    /// </summary>
+    protected override void OnParametersSet()
     {
         _tags = Tags;
-        base.OnInitialized();
+        if (SelectedTagIndex != _ownerSelectedTagIndex)
+            _selectedTagIndex = _ownerSelectedTagIndex = SelectedTagIndex;
+        base.OnParametersSet();
     }
 
     /// <summary>
-    /// After removing the selected tag, selection moves to the last tag. With nothing selected, the
-    /// last tag gets selected instead. SelectAt(-1) is still called when the last tag is removed.
+    /// After removing the selected tag, selection moves to the last tag, and to none when no tag is
+    /// left. With nothing selected, the last tag gets selected instead.
     /// </summary>
     public async Task DeleteSelected()
     {
@@ -87,6 +96,7 @@ public class TagsBar : ComponentBase
             if (_selectedTagIndex.HasValue)
             {
                 _tags.RemoveAt(_selectedTagIndex.Value);
+                await Deselect();
                 await TagsChanged.InvokeAsync(_tags);
                 await SelectAt(_tags.Count - 1);
             }
@@ -108,12 +118,12 @@ public class TagsBar : ComponentBase
     }
 
     /// <summary>
-    /// Only an upper bound is checked: index must be below the count. Out-of-range values are
-    /// ignored without raising SelectedTagIndexChanged.
+    /// The index must be from 0 to below the count. Out-of-range values are ignored without raising
+    /// SelectedTagIndexChanged.
     /// </summary>
     public async Task SelectAt(int index)
     {
-        if (_tags is not null && index < _tags.Count)
+        if (_tags is not null && index >= 0 && index < _tags.Count)
         {
             _selectedTagIndex = index;
             await SelectedTagIndexChanged.InvokeAsync(_selectedTagIndex);

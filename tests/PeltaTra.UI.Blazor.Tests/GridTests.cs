@@ -76,22 +76,37 @@ public class GridTests : GridTestBase
         Assert.Equal("Chair", Products[0].Name);
         Assert.Equal("Chair", Cell(cut, 0, 0).TextContent);
 
-        cut.FindAll(".ToolButton").First(b => b.TextContent.Contains("Add")).Click();
-        Assert.Contains("open", Dialog(cut, "Add product").ClassName);
-        cut.Find("form input.TextBox").Input("Lamp");
-        // Ok is the form's submit button: its click closes the dialog and submits the form.
-        Dialog(cut, "Add product").QuerySelectorAll("footer button").Single(b => b.TextContent == "Ok").Click();
-        Assert.DoesNotContain("open", Dialog(cut, "Add product").ClassName);
+        // A product picked in the Search dialog names the selected row on Ok.
+        Dialog(cut, "Search").QuerySelector(".SearchBoxBase input").Input("Mon");
+        cut.Find(".SearchResult").Click();
+        Dialog(cut, "Search").QuerySelectorAll("footer button").Single(b => b.TextContent == "Ok").Click();
+        Assert.Equal("Monitor", Products[0].Name);
+        Assert.Equal("Monitor", Cell(cut, 0, 0).TextContent);
+
+        void add(string name)
+        {
+            cut.FindAll(".ToolButton").First(b => b.TextContent.Contains("Add")).Click();
+            Assert.Contains("open", Dialog(cut, "Add product").ClassName);
+            cut.Find("form input.TextBox").Input(name);
+            // Ok is the form's submit button: its click closes the dialog and submits the form.
+            Dialog(cut, "Add product").QuerySelectorAll("footer button").Single(b => b.TextContent == "Ok").Click();
+            Assert.DoesNotContain("open", Dialog(cut, "Add product").ClassName);
+        }
+        add("Lamp");
         Assert.Equal(13, Products.Count);
         Assert.Equal("Lamp", Products[^1].Name);
         Assert.Equal("Lamp", Cell(cut, 12, 0).TextContent);
+        // A second Add starts from a new product and leaves the first one as it was.
+        add("Stool");
+        Assert.Equal(new[] { "Lamp", "Stool" }, Products.Skip(12).Select(p => p.Name));
 
+        var first = Products[0];
         cut.FindAll("tbody tr.GridRow")[0].QuerySelector("button[title=Delete]").Click();
         Assert.Contains("open", Dialog(cut, "Confirmation").ClassName);
         Dialog(cut, "Confirmation").QuerySelectorAll("footer button").Single(b => b.TextContent == "Yes").Click();
-        Assert.Equal(12, Products.Count);
-        Assert.DoesNotContain(Products, p => p.Name == "Chair");
-        Assert.DoesNotContain("Chair", Names(cut));
+        Assert.Equal(13, Products.Count);
+        Assert.DoesNotContain(first, Products);
+        Assert.Equal(Products.Select(p => p.Name), Names(cut));
     }
 
     [Fact] // J15
@@ -228,6 +243,11 @@ public class NextGridRulesTests : GridTestBase
 
         Assert.Equal(names.OrderDescending(), Names(cut));
         Assert.Empty(cut.FindAll(".PopupMenu"));
+
+        // Sorting another column moves the sort arrow to its header.
+        Header(cut, "Category").Click();
+        Assert.NotNull(Header(cut, "Category").QuerySelector("svg"));
+        Assert.Null(Header(cut, "Product").QuerySelector("svg"));
     }
 
     [Fact]
@@ -344,5 +364,62 @@ public class NextGridRulesTests : GridTestBase
 
         toggles()[0].Click();
         Assert.All(cut.FindAll("td.GridCell"), td => Assert.Contains("GridLinesNone", td.ClassName));
+    }
+
+    /// <summary>
+    /// A grid of the products in a table layout whose details line shows the column at detailsCol,
+    /// with one groupable text column per header and data field.
+    /// </summary>
+    private IRenderedComponent<NextGrid<Product>> ProductGrid(int? detailsCol, params (string Header, string Field)[] columns)
+        => Render<NextGrid<Product>>(p => p
+            .Add(g => g.ItemsSource, Products)
+            .Add(g => g.ChildContent, (RenderFragment)(b =>
+            {
+                b.OpenComponent<DetailsGridLayout<Product>>(0);
+                b.AddAttribute(1, "DetailsCol", detailsCol);
+                b.AddAttribute(2, "DetailsVisibility", DetailsVisibility.Visible);
+                b.CloseComponent();
+                foreach (var (header, field) in columns)
+                {
+                    b.OpenComponent<TextColumn<Product>>(3);
+                    b.AddAttribute(4, "HeaderText", header);
+                    b.AddAttribute(5, "DataField", field);
+                    b.AddAttribute(6, "CanGroupBy", true);
+                    b.CloseComponent();
+                }
+            })));
+
+    [Fact]
+    public void DetailsColumn_ShowsOnlyInTheDetailsLine()
+    {
+        var cut = ProductGrid(0, ("Product", "Name"), ("Category", "Category"));
+
+        Assert.Equal(new[] { "Category" }, Texts(cut.FindAll("th.GridHeader .Content")));
+        var rows = cut.FindAll("tbody tr.GridRow");
+        Assert.Equal(new[] { "Furniture" }, Texts(rows[0].QuerySelectorAll("td")));
+        Assert.Equal(new[] { "Office chair" }, Texts(rows[1].QuerySelectorAll("td")));
+    }
+
+    [Fact]
+    public void Grouping_NeedsAField_ShowsNoValueAsAnEmptyHeader_AndUngroupingKeepsTheOtherGroups()
+    {
+        var cut = ProductGrid(null, ("Product", "Name"), ("Category", "Category"), ("Unit", "Unit"),
+            ("Description", "Description"), ("Note", null));
+        void group(string header) => Header(cut, header).QuerySelector("button.GroupButton").Click();
+
+        group("Note");
+        Assert.Empty(cut.FindAll("th.GroupHeader"));
+        Assert.Equal("Group", Header(cut, "Note").QuerySelector("button.GroupButton").TextContent);
+
+        group("Description");
+        Assert.Equal(new[] { "Adjustable chair with armrests.", "", "Crisp red apples.", "14-inch laptop with 16 GB of memory." },
+            Texts(cut.FindAll("th.GroupHeader")));
+        group("Description");
+
+        group("Category");
+        group("Unit");
+        Assert.Equal(new[] { "pcs", "kg", "l" }, Texts(cut.FindAll("th.GroupHeader")));
+        group("Unit");
+        AssertGroupedByCategory(cut);
     }
 }

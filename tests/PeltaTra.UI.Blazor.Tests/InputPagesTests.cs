@@ -1,5 +1,6 @@
 using AngleSharp.Dom;
 using Microsoft.AspNetCore.Components.Web;
+using Microsoft.JSInterop;
 using PeltaTra.UI.Blazor.Demo.Pages;
 
 namespace PeltaTra.UI.Blazor.Tests;
@@ -45,6 +46,35 @@ public class InputPagesTests : DemoTestContext
             cut.FindAll(".DropPanel .Item").Where(i => i.QuerySelector("input")!.HasAttribute("checked")).Select(i => i.TextContent));
     }
 
+    // J8 rule: the panel's reference that its script was handed is released when the list closes.
+    [Fact]
+    public void DropDownList_closing_releases_the_panel_reference()
+    {
+        var cut = Render<DropDownListPage>();
+        cut.FindAll("button.DropDownButton")[0].Click();
+        var panel = (DotNetObjectReference<DropPanel>)JSInterop.Invocations["connect"].Single().Arguments[0]!;
+
+        Item(cut, "Banana").MouseDown();
+        Item(cut, "Banana").MouseUp();
+
+        Assert.Throws<ObjectDisposedException>(() => panel.Value);
+    }
+
+    // J8 rule: a check-box list whose owner passes no list again on a later render still opens.
+    [Fact]
+    public void DropDownList_check_boxes_open_after_the_owner_passes_no_list_again()
+    {
+        var cut = Render<DropDownList<string>>(p => p
+            .Add(d => d.ItemsSource, new[] { "Apple", "Pear" })
+            .Add(d => d.CheckBoxes, true)
+            .Add(d => d.CheckedItems, null));
+        cut.Render(p => p.Add(d => d.CheckedItems, null));
+
+        cut.Find("button.DropDownButton").Click();
+        cut.FindAll(".DropPanel .Item input")[1].Change(true);
+        Assert.Equal(new[] { "Pear" }, cut.Instance.CheckedItems);
+    }
+
     // J10: a press on an item selects it.
     [Fact]
     public void ListBox_press_on_item_selects_it()
@@ -55,6 +85,17 @@ public class InputPagesTests : DemoTestContext
 
         Assert.Contains("Selected is: Cherry", cut.Markup);
         Assert.Equal("Cherry", cut.Find(".ListBox .Item.Selected").TextContent);
+    }
+
+    // J10 rule: the selected item is marked by equality, so a list of numbers marks it too.
+    [Fact]
+    public void ListBox_marks_an_equal_selected_value()
+    {
+        var cut = Render<ListBox<int>>(p => p
+            .Add(l => l.ItemsSource, new List<int> { 1, 2, 3 })
+            .Add(l => l.SelectedItem, 2));
+
+        Assert.Equal("2", cut.Find(".ListBox .Item.Selected").TextContent);
     }
 
     // J10 rule: Home/End jump to the ends, arrows move one step and stop at both ends.
@@ -159,6 +200,28 @@ public class InputPagesTests : DemoTestContext
         cut.Find("input").KeyDown(new KeyboardEventArgs { Key = "Backspace" });
 
         Assert.Equal(new[] { "Apple,Egg", "Apple" }, reports);
+    }
+
+    // J11 rule: the tags bar follows the list and selection its owner passes, and deleting the
+    // last tag left leaves none selected.
+    [Fact]
+    public async Task TagsBar_follows_its_parameters_and_deleting_the_last_tag_selects_none()
+    {
+        var tags = new List<string> { "a", "b", "c" };
+        var cut = Render<TagsBar>(p => p.Add(t => t.Tags, tags).Add(t => t.SelectedTagIndex, 1));
+        Assert.Equal("b", cut.Find(".Tag.Selected").TextContent);
+
+        var other = new List<string> { "x" };
+        cut.Render(p => p.Add(t => t.Tags, other).Add(t => t.SelectedTagIndex, 0));
+        await cut.InvokeAsync(cut.Instance.DeleteSelected);
+        Assert.Empty(other);
+        Assert.Equal(new[] { "a", "b", "c" }, tags);
+
+        other.AddRange(new[] { "y", "z" });
+        cut.Render(p => p.Add(t => t.Tags, other));
+        await cut.InvokeAsync(cut.Instance.DeleteSelected);
+        Assert.Equal(new[] { "y", "z" }, other);
+        Assert.Equal("z", cut.Find(".Tag.Selected").TextContent);
     }
 
     // J11: the star in the third box toggles the favourite without picking the result.

@@ -71,6 +71,20 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Equal(new[] { DialogButton.Cancel }, pressed);
     }
 
+    // J12 rule: a button handler that fails after an await fails the click.
+    [Fact]
+    public async Task Dialog_ButtonHandlerFailure_FailsTheClick()
+    {
+        var cut = Render<Dialog>(p => p
+            .Add(d => d.IsOpen, true)
+            .Add(d => d.Buttons, DialogButton.Ok)
+            .Add(d => d.OnButtonClick, async (DialogButton _) => { await Task.Yield(); throw new InvalidOperationException(); }));
+
+        await ByText(cut.FindAll("footer button"), "Ok").ClickAsync(new MouseEventArgs());
+
+        Assert.IsType<InvalidOperationException>(await Renderer.UnhandledException.WaitAsync(TimeSpan.FromSeconds(5)));
+    }
+
     // J13
     [Fact]
     public void Misc_CalloutClose_HidesIt_AndButtonShowsItAgain()
@@ -108,6 +122,23 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("ProgressBarBorderStyleSunken", cut.Find(".ProgressBar").ClassList);
         Assert.Contains("ProgressBarBarStyleMarquee", cut.Find(".ProgressBar .Bar").ClassList);
         Assert.Contains("AnchorLocationLeft", cut.Find(".Callout").ClassList);
+    }
+
+    // J13 rule: the bar's width is written with a decimal point whatever the culture.
+    [Fact]
+    public void ProgressBar_WidthKeepsTheDecimalPoint_InACommaCulture()
+    {
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            var cut = Render<ProgressBar>(p => p.Add(b => b.Value, 12.5));
+            Assert.Equal("width: 12.5%", cut.Find(".Bar").GetAttribute("style"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
     }
 
     // J18
@@ -162,6 +193,26 @@ public class OverlaysAndPanelsTests : DemoTestContext
 
         Second().QuerySelector(".Buttons button.ToolButton")!.Click();
         Assert.Empty(Second().QuerySelectorAll("button.PageTab"));
+
+        // Closing the first page moves to the one that follows it.
+        cut = Render<PageControlPage>();
+        Second().QuerySelector(".Buttons button.ToolButton")!.Click();
+        Assert.Equal("Untitled2", Second().QuerySelector("button.PageTab.isActive")!.TextContent.Trim());
+        Assert.Contains("Page 2", Second().QuerySelector(".PageSheet")!.TextContent);
+    }
+
+    // J18 rule: a page the owner passes after the first render becomes the active page.
+    [Fact]
+    public void PageControl_TakesAnActivePageItsOwnerPassesLater()
+    {
+        var cut = Render<PageControl>(p => p
+            .AddChildContent<PageSheet>(s => s.Add(x => x.TabText, "One").AddChildContent("Page 1"))
+            .AddChildContent<PageSheet>(s => s.Add(x => x.TabText, "Two").AddChildContent("Page 2")));
+
+        cut.Render(p => p.Add(c => c.ActivePage, cut.FindComponents<PageSheet>()[1].Instance));
+
+        Assert.Equal("Two", cut.Find("button.PageTab.isActive").TextContent.Trim());
+        Assert.Contains("Page 2", cut.Find(".PageSheet").TextContent);
     }
 
     [Fact]
@@ -292,7 +343,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         var aside = cut.Find(".Heading aside");
         var link = Assert.Single(aside.QuerySelectorAll("a"));
         Assert.Equal("Reference", link.TextContent.Trim());
-        Assert.Contains("ListBox", link.GetAttribute("href"));
+        Assert.EndsWith("Components/CheckBox/Reference/Classes/CheckBox", link.GetAttribute("href"));
         Assert.Null(aside.QuerySelector("img"));
     }
 }

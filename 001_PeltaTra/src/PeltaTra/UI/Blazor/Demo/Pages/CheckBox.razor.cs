@@ -28,7 +28,7 @@ public class CheckBoxPage : ComponentBase
         __builder.AddAttribute(2, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenComponent<NavLink>(3);
-            __builder2.AddAttribute(4, "href", (object)"http://help.vendor.example/en-us/Topic/Library/Blazor/Components/ListBox/Reference/Classes/ListBox");
+            __builder2.AddAttribute(4, "href", (object)"http://help.vendor.example/en-us/Topic/Library/Blazor/Components/CheckBox/Reference/Classes/CheckBox");
             __builder2.AddAttribute(5, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder3) =>
             {
                 __builder3.AddContent(6, "Reference");

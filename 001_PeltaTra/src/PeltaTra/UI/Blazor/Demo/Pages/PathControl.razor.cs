@@ -18,7 +18,7 @@ public class PathControlPage : ComponentBase
         __builder.AddAttribute(1, "Title", "PathControl");
         __builder.AddAttribute(2, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.OpenComponent<global::Microsoft.AspNetCore.Components.Routing.NavLink>(3);
-            __builder2.AddAttribute(4, "href", "http://help.example/en-us/Topic/Library/Blazor/Components/Button");
+            __builder2.AddAttribute(4, "href", "http://help.example/en-us/Topic/Library/Blazor/Components/PathControl");
             __builder2.AddAttribute(5, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                 __builder3.AddMarkupContent(6, "Help 📚");
             }
