@@ -19,15 +19,7 @@ public class NextGridSpeedPage : ComponentBase
         __builder.OpenElement(0, "p");
         __builder.AddAttribute(1, "style", "margin: 1em 0");
         __builder.OpenComponent<global::PeltaTra.UI.Blazor.Button>(2);
-        __builder.AddAttribute(3, "OnClick", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, 
-#nullable restore
-#line 5 "C:\SHARED\+Libs\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\NextGridSpeed.razor"
-                     HandleAddClick
-
-#line default
-#line hidden
-#nullable disable
-        )));
+        __builder.AddAttribute(3, "OnClick", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create(this, HandleAddClick)));
         __builder.AddAttribute(4, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.AddContent(5, "Add 1000");
         }
@@ -38,15 +30,7 @@ public class NextGridSpeedPage : ComponentBase
         // The grid receives the very list instance held in Data, so rows added in HandleAddClick
         // reach it only through the re-render requested there.
         __builder.OpenComponent<NextGrid<Model>>(7);
-        __builder.AddAttribute(8, "ItemsSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.IEnumerable>(
-#nullable restore
-#line 10 "C:\SHARED\+Libs\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\NextGridSpeed.razor"
-                   Data
-
-#line default
-#line hidden
-#nullable disable
-        ));
+        __builder.AddAttribute(8, "ItemsSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.IEnumerable>(Data));
         // Layout index 0 picks the details layout declared first inside ChildContent.
         __builder.AddAttribute(9, "ActiveGridLayoutIndex", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<int?>(0));
         // A fixed height keeps the grid from growing with its row count.

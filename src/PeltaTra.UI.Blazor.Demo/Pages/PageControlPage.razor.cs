@@ -53,35 +53,11 @@ public class PageControlPage : ComponentBase
         __builder.OpenElement(7, "section");
         __builder.AddMarkupContent(8, "\r\n        Tabs location:\r\n        ");
         __builder.OpenComponent<global::PeltaTra.UI.Blazor.DropDownList<TabsLocation>>(9);
-        __builder.AddAttribute(10, "ItemsSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<TabsLocation>>(
-#nullable restore
-#line 15 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                    TabsLocations
-
-#line default
-#line hidden
-#nullable disable
-        ));
-        __builder.AddAttribute(11, "SelectedItem", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<TabsLocation>(
-#nullable restore
-#line 15 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                                   _tabsLocation
-
-#line default
-#line hidden
-#nullable disable
-        ));
+        __builder.AddAttribute(10, "ItemsSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<TabsLocation>>(TabsLocations));
+        __builder.AddAttribute(11, "SelectedItem", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<TabsLocation>(_tabsLocation));
         // Two-way binding: picking a placement writes _tabsLocation, and the resulting re-render
         // recomputes tab size and template.
-        __builder.AddAttribute(12, "SelectedItemChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<TabsLocation>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<TabsLocation>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => _tabsLocation = __value, 
-#nullable restore
-#line 15 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                                                                                                                                      _tabsLocation
-
-#line default
-#line hidden
-#nullable disable
-        ))));
+        __builder.AddAttribute(12, "SelectedItemChanged", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::Microsoft.AspNetCore.Components.EventCallback<TabsLocation>>(global::Microsoft.AspNetCore.Components.EventCallback.Factory.Create<TabsLocation>(this, global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, __value => _tabsLocation = __value, _tabsLocation))));
         __builder.AddAttribute(13, "ItemTemplate", (Microsoft.AspNetCore.Components.RenderFragment<StateContext<TabsLocation>>)((context) => (__builder2) => {
             __builder2.OpenElement(14, "div");
             __builder2.AddAttribute(15, "style", "display: flex; gap: 8px; align-items: center");
@@ -100,15 +76,7 @@ public class PageControlPage : ComponentBase
         {
             __builder.OpenElement(20, "span");
             __builder.AddContent(21, "Active page is: ");
-            __builder.AddContent(22, 
-#nullable restore
-#line 19 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                               _activePage.TabText
-
-#line default
-#line hidden
-#nullable disable
-            );
+            __builder.AddContent(22, _activePage.TabText);
             __builder.CloseElement();
         }
         __builder.CloseElement();
@@ -119,42 +87,10 @@ public class PageControlPage : ComponentBase
         __builder.OpenComponent<global::PeltaTra.UI.Blazor.PageControl>(26);
         // Placement, tab size and tab template are all derived from _tabsLocation, so they change
         // together.
-        __builder.AddAttribute(27, "TabsLocation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::PeltaTra.UI.Blazor.TabsLocation>(
-#nullable restore
-#line 24 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                     _tabsLocation
-
-#line default
-#line hidden
-#nullable disable
-        ));
-        __builder.AddAttribute(28, "TabHeight", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(
-#nullable restore
-#line 25 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                     GetTabHeight()
-
-#line default
-#line hidden
-#nullable disable
-        ));
-        __builder.AddAttribute(29, "TabWidth", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(
-#nullable restore
-#line 26 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                     GetTabWidth()
-
-#line default
-#line hidden
-#nullable disable
-        ));
-        __builder.AddAttribute(30, "TabTemplate", 
-#nullable restore
-#line 27 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                     GetTabTemplate()
-
-#line default
-#line hidden
-#nullable disable
-        );
+        __builder.AddAttribute(27, "TabsLocation", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::PeltaTra.UI.Blazor.TabsLocation>(_tabsLocation));
+        __builder.AddAttribute(28, "TabHeight", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(GetTabHeight()));
+        __builder.AddAttribute(29, "TabWidth", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.String>(GetTabWidth()));
+        __builder.AddAttribute(30, "TabTemplate", GetTabTemplate());
         __builder.AddAttribute(31, "TabsCssClass", "PageControlTabs");
         __builder.AddAttribute(32, "TabCssClass", "PageControlTab");
         // Two-way binding with ActivePageChanged, which keeps _activePage in step when the user
@@ -168,39 +104,15 @@ public class PageControlPage : ComponentBase
             __builder2.AddAttribute(39, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder3) => {
                 // The Inbox page holds a grid of messages with two fixed-width columns.
                 __builder3.OpenComponent<global::PeltaTra.UI.Blazor.NextGrid<global::PeltaTra.UI.Blazor.Demo.Models.Message>>(40);
-                __builder3.AddAttribute(41, "ItemsSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.IEnumerable>(
-#nullable restore
-#line 38 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                            MessagesService.Messages
-
-#line default
-#line hidden
-#nullable disable
-                ));
+                __builder3.AddAttribute(41, "ItemsSource", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.IEnumerable>(MessagesService.Messages));
                 __builder3.AddAttribute(42, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder4) => {
                     global::__Blazor.PeltaTra.UI.Blazor.Demo.Pages.PageControlPage.TypeInference.CreateTextColumn_0<global::PeltaTra.UI.Blazor.Demo.Models.Message>(__builder4, 43, null, 44, "Subject", 45, "120px", 46, (Microsoft.AspNetCore.Components.RenderFragment<global::PeltaTra.UI.Blazor.Demo.Models.Message>)((context) => (__builder5) => {
-                        __builder5.AddContent(47, 
-#nullable restore
-#line 40 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                                        context.Subject
-
-#line default
-#line hidden
-#nullable disable
-                        );
+                        __builder5.AddContent(47, context.Subject);
                     }
                     ));
                     __builder4.AddMarkupContent(48, "\r\n                ");
                     global::__Blazor.PeltaTra.UI.Blazor.Demo.Pages.PageControlPage.TypeInference.CreateTextColumn_1<global::PeltaTra.UI.Blazor.Demo.Models.Message>(__builder4, 49, null, 50, "From", 51, "80px", 52, (Microsoft.AspNetCore.Components.RenderFragment<global::PeltaTra.UI.Blazor.Demo.Models.Message>)((context) => (__builder5) => {
-                        __builder5.AddContent(53, 
-#nullable restore
-#line 41 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                                        context.From
-
-#line default
-#line hidden
-#nullable disable
-                        );
+                        __builder5.AddContent(53, context.From);
                     }
                     ));
                     __builder4.OpenComponent<DetailsGridLayout<global::PeltaTra.UI.Blazor.Demo.Models.Message>>(93);
@@ -213,13 +125,7 @@ public class PageControlPage : ComponentBase
             // The captured instance lets code outside the markup refer to this page, as
             // OnAfterRender does to select it.
             __builder2.AddComponentReferenceCapture(54, (__value) => {
-#nullable restore
-#line 36 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                   InboxPage = (PageSheet)__value;
-
-#line default
-#line hidden
-#nullable disable
+                InboxPage = (PageSheet)__value;
             }
             );
             __builder2.CloseComponent();
@@ -228,13 +134,7 @@ public class PageControlPage : ComponentBase
             __builder2.AddAttribute(57, "TabText", "Calendar");
             __builder2.AddAttribute(58, "TabImage", "calendar.svg");
             __builder2.AddComponentReferenceCapture(59, (__value) => {
-#nullable restore
-#line 44 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                   SettingsPage = (PageSheet)__value;
-
-#line default
-#line hidden
-#nullable disable
+                SettingsPage = (PageSheet)__value;
             }
             );
             __builder2.CloseComponent();
@@ -253,13 +153,7 @@ public class PageControlPage : ComponentBase
             }
             ));
             __builder2.AddComponentReferenceCapture(69, (__value) => {
-#nullable restore
-#line 48 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                   AdvancedPage = (PageSheet)__value;
-
-#line default
-#line hidden
-#nullable disable
+                AdvancedPage = (PageSheet)__value;
             }
             );
             __builder2.CloseComponent();
@@ -273,24 +167,8 @@ public class PageControlPage : ComponentBase
         __builder.OpenComponent<global::PeltaTra.UI.Blazor.PageControl>(73);
         // The second control shows close buttons and a popup listing its tabs; its tab text comes
         // from TabText, with no template.
-        __builder.AddAttribute(74, "CloseButon", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-#nullable restore
-#line 54 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                     true
-
-#line default
-#line hidden
-#nullable disable
-        ));
-        __builder.AddAttribute(75, "TabsPopupButton", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(
-#nullable restore
-#line 55 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PageControl.razor"
-                     true
-
-#line default
-#line hidden
-#nullable disable
-        ));
+        __builder.AddAttribute(74, "CloseButon", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(true));
+        __builder.AddAttribute(75, "TabsPopupButton", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(true));
         __builder.AddAttribute(76, "TabsCssClass", "PageControlTabsAlt");
         __builder.AddAttribute(77, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
             __builder2.OpenComponent<PageSheet>(78);

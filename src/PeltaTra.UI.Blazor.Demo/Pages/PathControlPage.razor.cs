@@ -31,15 +31,7 @@ public class PathControlPage : ComponentBase
         // The path control is typed to PagePath and shows every entry of PathsService.Paths in
         // order.
         __builder.OpenComponent<global::PeltaTra.UI.Blazor.PathControl<PagePath>>(8);
-        __builder.AddAttribute(9, "Path", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<PagePath>>(
-#nullable restore
-#line 10 "C:\SHARED\+Libs\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PathControl.razor"
-           PathsService.Paths
-
-#line default
-#line hidden
-#nullable disable
-        ));
+        __builder.AddAttribute(9, "Path", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Collections.Generic.IEnumerable<PagePath>>(PathsService.Paths));
         __builder.CloseComponent();
     }
 }

@@ -25,13 +25,7 @@ public class PopupMenuPage : ComponentBase
         __builder.OpenElement(5, "button");
         // The button reference is filled in after the render that creates the element.
         __builder.AddElementReferenceCapture(6, (__value) => {
-#nullable restore
-#line 6 "C:\SHARED\PeltaTra.UI.Blazor.Demo\PeltaTra.UI.Blazor.Demo\Pages\PopupMenu.razor"
-                 _buttonReference = __value;
-
-#line default
-#line hidden
-#nullable disable
+            _buttonReference = __value;
         }
         );
         __builder.AddContent(7, "Click");
