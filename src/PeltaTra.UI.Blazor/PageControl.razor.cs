@@ -34,7 +34,7 @@ namespace PeltaTra.UI.Blazor
         [Parameter]
         public RenderFragment ChildContent { get; set; } = null!;
         [Parameter]
-        public bool CloseButon { get; set; }
+        public bool CloseButton { get; set; }
         [Parameter]
         public RenderFragment<PageSheet> TabTemplate { get; set; } = context => builder =>
         {
@@ -119,7 +119,7 @@ namespace PeltaTra.UI.Blazor
                     }));
                     __builder2.CloseComponent();
                 }
-                if (CloseButon)
+                if (CloseButton)
                 {
                     __builder2.OpenComponent<PeltaTra.UI.Blazor.ToolButton>(31);
                     __builder2.AddAttribute(32, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback>(EventCallback.Factory.Create(this, HandleCloseClick)));

@@ -49,7 +49,7 @@ namespace PeltaTra.UI.Blazor
         public int SearchLimit { get; set; } = 10;
 
         [Parameter]
-        public RenderFragment<SearchResultContext<T>> ItemTemplage { get; set; } = (SearchResultContext<T> context) => builder =>
+        public RenderFragment<SearchResultContext<T>> ItemTemplate { get; set; } = (SearchResultContext<T> context) => builder =>
         {
             builder.OpenElement(29, "div");
             builder.AddAttribute(30, "b-cbwwqsiooo");
@@ -309,7 +309,7 @@ namespace PeltaTra.UI.Blazor
                         }
                         ));
                         __builder2.AddAttribute(27, "b-cbwwqsiooo");
-                        __builder2.AddContent(28, ItemTemplage(new SearchResultContext<T>(text, result)));
+                        __builder2.AddContent(28, ItemTemplate(new SearchResultContext<T>(text, result)));
                         __builder2.CloseElement();
                         int num2 = index;
                         index = num2 + 1;

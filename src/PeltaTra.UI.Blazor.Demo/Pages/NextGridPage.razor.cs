@@ -408,7 +408,7 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
                 // dialog opens.
                 dialog.AddAttribute(209, "Selected", _foundProduct);
                 dialog.AddAttribute(210, "SelectedChanged", EventCallback.Factory.Create<Product>(this, value => _foundProduct = value));
-                dialog.AddAttribute(211, "ItemTemplage", new RenderFragment<SearchResultContext<Product>>(result => item =>
+                dialog.AddAttribute(211, "ItemTemplate", new RenderFragment<SearchResultContext<Product>>(result => item =>
                 {
                     item.AddContent(212, result.Value.Name);
                 }));

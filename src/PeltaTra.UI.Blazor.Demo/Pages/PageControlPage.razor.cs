@@ -18,7 +18,7 @@ public class PageControlPage : ComponentBase
     /// so nothing may read them before the first render completes.
     /// </summary>
     private PageSheet InboxPage;
-    private PageSheet SettingsPage;
+    private PageSheet CalendarPage;
     private PageSheet AdvancedPage;
 
     /// <summary>
@@ -134,7 +134,7 @@ public class PageControlPage : ComponentBase
             __builder2.AddAttribute(57, "TabText", "Calendar");
             __builder2.AddAttribute(58, "TabImage", "calendar.svg");
             __builder2.AddComponentReferenceCapture(59, (__value) => {
-                SettingsPage = (PageSheet)__value;
+                CalendarPage = (PageSheet)__value;
             }
             );
             __builder2.CloseComponent();
@@ -167,7 +167,7 @@ public class PageControlPage : ComponentBase
         __builder.OpenComponent<global::PeltaTra.UI.Blazor.PageControl>(73);
         // The second control shows close buttons and a popup listing its tabs; its tab text comes
         // from TabText, with no template.
-        __builder.AddAttribute(74, "CloseButon", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(true));
+        __builder.AddAttribute(74, "CloseButton", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(true));
         __builder.AddAttribute(75, "TabsPopupButton", global::Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<global::System.Boolean>(true));
         __builder.AddAttribute(76, "TabsCssClass", "PageControlTabsAlt");
         __builder.AddAttribute(77, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((__builder2) => {
