@@ -24,14 +24,14 @@ public class MainLayout : LayoutComponentBase
         // Each panel wraps a ListBox over one menu list; all three route selection through
         // HandleMenuSelect, so menu behaviour changes in one place.
         __builder.OpenComponent<SlidePanel>(3);
-        __builder.AddAttribute(4, "HeaderText", (object)"Standard Components");
+        __builder.AddAttribute(4, "HeaderText", "Standard Components");
         __builder.AddAttribute(5, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenComponent<ListBox<PeltaTra.UI.Blazor.Demo.Models.MenuOption>>(6);
             // The list instance is passed by reference, so editing the field list changes what the
             // ListBox shows on its next render.
-            __builder2.AddAttribute(7, "ItemsSource", (object)StandardOptions);
-            __builder2.AddAttribute(8, "OnSelect", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<PeltaTra.UI.Blazor.Demo.Models.MenuOption>((object)this, (System.Action<PeltaTra.UI.Blazor.Demo.Models.MenuOption>) ((PeltaTra.UI.Blazor.Demo.Models.MenuOption item) => HandleMenuSelect(item))));
+            __builder2.AddAttribute(7, "ItemsSource", StandardOptions);
+            __builder2.AddAttribute(8, "OnSelect", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<PeltaTra.UI.Blazor.Demo.Models.MenuOption>(this, (PeltaTra.UI.Blazor.Demo.Models.MenuOption item) => HandleMenuSelect(item)));
             __builder2.AddAttribute(9, "ItemTemplate", (Microsoft.AspNetCore.Components.RenderFragment<PeltaTra.UI.Blazor.Demo.Models.MenuOption>)((PeltaTra.UI.Blazor.Demo.Models.MenuOption context) => (__builder3) =>
             {
                 // Only Title is displayed; Url stays hidden and is used for navigation.
@@ -42,12 +42,12 @@ public class MainLayout : LayoutComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(11, "\r\n        ");
         __builder.OpenComponent<SlidePanel>(12);
-        __builder.AddAttribute(13, "HeaderText", (object)"DataGrid");
+        __builder.AddAttribute(13, "HeaderText", "DataGrid");
         __builder.AddAttribute(14, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenComponent<ListBox<PeltaTra.UI.Blazor.Demo.Models.MenuOption>>(15);
-            __builder2.AddAttribute(16, "ItemsSource", (object)DataGridOptions);
-            __builder2.AddAttribute(17, "OnSelect", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<PeltaTra.UI.Blazor.Demo.Models.MenuOption>((object)this, (System.Action<PeltaTra.UI.Blazor.Demo.Models.MenuOption>) ((PeltaTra.UI.Blazor.Demo.Models.MenuOption item) => HandleMenuSelect(item))));
+            __builder2.AddAttribute(16, "ItemsSource", DataGridOptions);
+            __builder2.AddAttribute(17, "OnSelect", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<PeltaTra.UI.Blazor.Demo.Models.MenuOption>(this, (PeltaTra.UI.Blazor.Demo.Models.MenuOption item) => HandleMenuSelect(item)));
             __builder2.AddAttribute(18, "ItemTemplate", (Microsoft.AspNetCore.Components.RenderFragment<PeltaTra.UI.Blazor.Demo.Models.MenuOption>)((PeltaTra.UI.Blazor.Demo.Models.MenuOption context) => (__builder3) =>
             {
                 __builder3.AddContent(19, context.Title);
@@ -57,12 +57,12 @@ public class MainLayout : LayoutComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(20, "\r\n        ");
         __builder.OpenComponent<SlidePanel>(21);
-        __builder.AddAttribute(22, "HeaderText", (object)"Additional Components");
+        __builder.AddAttribute(22, "HeaderText", "Additional Components");
         __builder.AddAttribute(23, "ChildContent", (Microsoft.AspNetCore.Components.RenderFragment)((Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenComponent<ListBox<PeltaTra.UI.Blazor.Demo.Models.MenuOption>>(24);
-            __builder2.AddAttribute(25, "ItemsSource", (object)AdditionalOptions);
-            __builder2.AddAttribute(26, "OnSelect", (object)Microsoft.AspNetCore.Components.EventCallback.Factory.Create<PeltaTra.UI.Blazor.Demo.Models.MenuOption>((object)this, (System.Action<PeltaTra.UI.Blazor.Demo.Models.MenuOption>) ((PeltaTra.UI.Blazor.Demo.Models.MenuOption item) => HandleMenuSelect(item))));
+            __builder2.AddAttribute(25, "ItemsSource", AdditionalOptions);
+            __builder2.AddAttribute(26, "OnSelect", Microsoft.AspNetCore.Components.EventCallback.Factory.Create<PeltaTra.UI.Blazor.Demo.Models.MenuOption>(this, (PeltaTra.UI.Blazor.Demo.Models.MenuOption item) => HandleMenuSelect(item)));
             __builder2.AddAttribute(27, "ItemTemplate", (Microsoft.AspNetCore.Components.RenderFragment<PeltaTra.UI.Blazor.Demo.Models.MenuOption>)((PeltaTra.UI.Blazor.Demo.Models.MenuOption context) => (__builder3) =>
             {
                 __builder3.AddContent(28, context.Title);
@@ -75,11 +75,11 @@ public class MainLayout : LayoutComponentBase
         __builder.CloseElement();
         __builder.AddMarkupContent(29, "\r\n    ");
         __builder.OpenComponent<Splitter>(30);
-        __builder.AddAttribute(31, "Orientation", (object)PeltaTra.UI.Orientation.Vertical);
+        __builder.AddAttribute(31, "Orientation", PeltaTra.UI.Orientation.Vertical);
         // The thumb is hidden and the bar is 4px wide, so it reads as a thin divider between menu
         // and content.
-        __builder.AddAttribute(32, "ShowThumb", (object)false);
-        __builder.AddAttribute(33, "Size", (object)"4px");
+        __builder.AddAttribute(32, "ShowThumb", false);
+        __builder.AddAttribute(33, "Size", "4px");
         __builder.CloseComponent();
         __builder.AddMarkupContent(34, "\r\n    ");
         __builder.OpenElement(35, "div");

@@ -82,8 +82,8 @@ namespace PeltaTra.UI.Blazor
                 if (ShowHeaders)
                 {
                     __builder2.OpenComponent<PeltaTra.UI.Blazor.GridHeaders<T>>(15);
-                    __builder2.AddAttribute(16, "Columns", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<IGridColumn<T>>>(Columns));
-                    __builder2.AddAttribute(17, "Groups", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<IGridColumn<T>>>(_groups));
+                    __builder2.AddAttribute(16, "Columns", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<IGridColumn<T>>>(Columns));
+                    __builder2.AddAttribute(17, "Groups", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<List<IGridColumn<T>>>(_groups));
                     __builder2.AddAttribute(18, "HeaderTemplate", HeaderTemplate);
                     __builder2.AddAttribute(19, "OnHeaderClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<IGridColumn<T>>>(EventCallback.Factory.Create<IGridColumn<T>>(this, HandleHeaderClick)));
                     __builder2.CloseComponent();

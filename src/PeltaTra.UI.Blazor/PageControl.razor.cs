@@ -82,9 +82,9 @@ namespace PeltaTra.UI.Blazor
                 foreach (var pageSheet in Pages)
                 {
                     __builder2.OpenComponent<PeltaTra.UI.Blazor.PageTab>(10);
-                    __builder2.AddAttribute(11, "PageSheet", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<PageSheet>(pageSheet));
-                    __builder2.AddAttribute(12, "IsActive", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(pageSheet == _activePage));
-                    __builder2.AddAttribute(13, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<PageSheet>>(EventCallback.Factory.Create<PageSheet>(this, async (PageSheet page) =>
+                    __builder2.AddAttribute(11, "PageSheet", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<PageSheet>(pageSheet));
+                    __builder2.AddAttribute(12, "IsActive", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<bool>(pageSheet == _activePage));
+                    __builder2.AddAttribute(13, "OnClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<PageSheet>>(EventCallback.Factory.Create<PageSheet>(this, async (PageSheet page) =>
                     {
                         await ChangeActivePageAsync(page);
                     })));
@@ -108,8 +108,8 @@ namespace PeltaTra.UI.Blazor
                 if (TabsPopupButton)
                 {
                     __builder2.OpenComponent<PeltaTra.UI.Blazor.DropDownList<PageSheet>>(24);
-                    __builder2.AddAttribute(25, "ItemsSource", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<IEnumerable<PageSheet>>(Pages));
-                    __builder2.AddAttribute(26, "OnSelect", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<PageSheet>>(EventCallback.Factory.Create<PageSheet>(this, HandlePopupSelect)));
+                    __builder2.AddAttribute(25, "ItemsSource", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<IEnumerable<PageSheet>>(Pages));
+                    __builder2.AddAttribute(26, "OnSelect", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback<PageSheet>>(EventCallback.Factory.Create<PageSheet>(this, HandlePopupSelect)));
                     __builder2.AddAttribute(27, "SelectedItemTemplate", (RenderFragment<PageSheet>)((context) => (__builder3) => {
                     }));
                     __builder2.AddAttribute(28, "UnselectedTemplate", (RenderFragment)((__builder3) => {
@@ -122,7 +122,7 @@ namespace PeltaTra.UI.Blazor
                 if (CloseButton)
                 {
                     __builder2.OpenComponent<PeltaTra.UI.Blazor.ToolButton>(31);
-                    __builder2.AddAttribute(32, "OnClick", (object)Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback>(EventCallback.Factory.Create(this, HandleCloseClick)));
+                    __builder2.AddAttribute(32, "OnClick", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck<EventCallback>(EventCallback.Factory.Create(this, HandleCloseClick)));
                     __builder2.AddAttribute(33, "ChildContent", (RenderFragment)((__builder3) => {
                         __builder3.AddMarkupContent(34, "<svg width=\"12\" height=\"12\" viewBox=\"0 0 12 12\" fill=\"none\" xmlns=\"http://www.w3.org/2000/svg\" b-a9o19hu2lb><path d=\"M2.089 2.216L6 5.293L9.146 2.146C9.342 1.951 9.658 1.951 9.854 2.146C10.049 2.342 10.049 2.658 9.854 2.854L6.707 6L9.854 9.146C10.027 9.32 10.046 9.589 9.911 9.784L9.854 9.854C9.68 10.027 9.411 10.046 9.216 9.911L6 6.707L2.854 9.854C2.658 10.049 2.342 10.049 2.146 9.854C1.951 9.658 1.951 9.342 2.146 9.146L5.293 6L2.146 2.854C1.973 2.68 1.954 2.411 2.089 2.216L2.146 2.146L2.089 2.216Z\" fill=\"#212121\" b-a9o19hu2lb></path></svg>");
                     }));

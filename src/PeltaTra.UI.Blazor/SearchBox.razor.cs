@@ -259,8 +259,8 @@ namespace PeltaTra.UI.Blazor
                 if (Tags.Count > 0)
                 {
                     __builder2.OpenComponent<TagsBar>(5);
-                    __builder2.AddAttribute(6, "TagShape", (object)TagShape);
-                    __builder2.AddAttribute(7, "Tags", (object)Tags);
+                    __builder2.AddAttribute(6, "TagShape", TagShape);
+                    __builder2.AddAttribute(7, "Tags", Tags);
                     // A tag deleted in the bar is passed on, so an owner bound to Tags hears of it too.
                     __builder2.AddAttribute(8, "TagsChanged", Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.TypeCheck(EventCallback.Factory.Create<List<string>>(this, Microsoft.AspNetCore.Components.CompilerServices.RuntimeHelpers.CreateInferredEventCallback(this, (List<string> __value) => TagsChanged.InvokeAsync(Tags = __value), Tags))));
                     __builder2.AddComponentReferenceCapture(9, (object __value) =>

@@ -16,9 +16,9 @@ public class ButtonPage : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<PeltaTra.UI.Blazor.Demo.Components.Heading>(0);
-        __builder.AddAttribute(1, "Title", (object)"Button");
-        __builder.AddAttribute(2, "LinkTitle", (object)"Reference");
-        __builder.AddAttribute(3, "LinkUrl", (object)"http://help.vendor.example/en-us/Topic/Library/Blazor/Components/Button");
+        __builder.AddAttribute(1, "Title", "Button");
+        __builder.AddAttribute(2, "LinkTitle", "Reference");
+        __builder.AddAttribute(3, "LinkUrl", "http://help.vendor.example/en-us/Topic/Library/Blazor/Components/Button");
         __builder.CloseComponent();
         __builder.AddMarkupContent(4, "\r\n\r\n");
         __builder.AddMarkupContent(5, "<h2>Default</h2>\r\n\r\n");
@@ -32,7 +32,7 @@ public class ButtonPage : ComponentBase
         __builder.AddMarkupContent(10, "<h2>Primary</h2>\r\n");
         __builder.AddMarkupContent(11, "<p>Button is emphasised by setting <code class=\"parameter\">Primary</code> parameter to <code>true</code>.</p>\r\n\r\n");
         __builder.OpenComponent<Button>(12);
-        __builder.AddAttribute(13, "Primary", (object)true);
+        __builder.AddAttribute(13, "Primary", true);
         __builder.AddAttribute(14, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             __builder2.AddContent(15, "Primary");
@@ -44,7 +44,7 @@ public class ButtonPage : ComponentBase
         __builder.AddMarkupContent(18, "<p>Button can be rendered in checked state via <code class=\"parameter\">IsChecked</code> parameter.\r\n    By setting <code class=\"parameter\">AutoCheck</code> to <code>true</code>, <code class=\"parameter\">IsChecked</code> will be set automaticaly after user click.\r\n</p>\r\n\r\n");
         __builder.OpenComponent<Button>(19);
         // Set as a constant, so this button stays checked on every render whatever the user does.
-        __builder.AddAttribute(20, "IsChecked", (object)true);
+        __builder.AddAttribute(20, "IsChecked", true);
         __builder.AddAttribute(21, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             __builder2.AddContent(22, "Checked");
@@ -56,7 +56,7 @@ public class ButtonPage : ComponentBase
         __builder.OpenComponent<Button>(24);
         // Only AutoCheck is set here, so the checked state is left to the Button itself after a
         // click.
-        __builder.AddAttribute(25, "AutoCheck", (object)true);
+        __builder.AddAttribute(25, "AutoCheck", true);
         __builder.AddAttribute(26, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             __builder2.AddContent(27, "Auto check");
@@ -66,7 +66,7 @@ public class ButtonPage : ComponentBase
         __builder.AddMarkupContent(29, "<h2>Disabled</h2>\r\n\r\n");
         __builder.AddMarkupContent(30, "<p>Button is rendered in disabled state via <code class=\"parameter\">Disabled</code> parameter.</p>\r\n\r\n");
         __builder.OpenComponent<Button>(31);
-        __builder.AddAttribute(32, "Disabled", (object)true);
+        __builder.AddAttribute(32, "Disabled", true);
         __builder.AddAttribute(33, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             __builder2.AddContent(34, "Disabled");
@@ -77,7 +77,7 @@ public class ButtonPage : ComponentBase
         __builder.AddMarkupContent(37, "<p>Button can be rendered as a circle by setting <code class=\"parameter\">Rounded</code> parameter.</p>\r\n\r\n");
         // Both rounded buttons carry only an icon, as a circle has no room for a label.
         __builder.OpenComponent<Button>(38);
-        __builder.AddAttribute(39, "Rounded", (object)true);
+        __builder.AddAttribute(39, "Rounded", true);
         __builder.AddAttribute(40, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             // Inline SVG is added as raw markup so it renders as an element, not as escaped text.
@@ -86,7 +86,7 @@ public class ButtonPage : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(42, "\r\n\r\n");
         __builder.OpenComponent<Button>(43);
-        __builder.AddAttribute(44, "Rounded", (object)true);
+        __builder.AddAttribute(44, "Rounded", true);
         __builder.AddAttribute(45, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             __builder2.AddMarkupContent(46, "<img src=\"images/no.svg\" width=\"16\">");

@@ -24,11 +24,11 @@ public class CheckBoxPage : ComponentBase
     protected override void BuildRenderTree(RenderTreeBuilder __builder)
     {
         __builder.OpenComponent<PeltaTra.UI.Blazor.Demo.Components.Heading>(0);
-        __builder.AddAttribute(1, "Title", (object)"CheckBox, radio, toggle");
+        __builder.AddAttribute(1, "Title", "CheckBox, radio, toggle");
         __builder.AddAttribute(2, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder2) =>
         {
             __builder2.OpenComponent<NavLink>(3);
-            __builder2.AddAttribute(4, "href", (object)"http://help.vendor.example/en-us/Topic/Library/Blazor/Components/CheckBox/Reference/Classes/CheckBox");
+            __builder2.AddAttribute(4, "href", "http://help.vendor.example/en-us/Topic/Library/Blazor/Components/CheckBox/Reference/Classes/CheckBox");
             __builder2.AddAttribute(5, "ChildContent", (RenderFragment)((RenderTreeBuilder __builder3) =>
             {
                 __builder3.AddContent(6, "Reference");
@@ -42,19 +42,19 @@ public class CheckBoxPage : ComponentBase
         __builder.OpenComponent<CheckBox>(10);
         // A constant value, so any change the user makes is not kept across re-renders of this
         // page.
-        __builder.AddAttribute(11, "IsChecked", (object)true);
+        __builder.AddAttribute(11, "IsChecked", true);
         __builder.CloseComponent();
         __builder.AddMarkupContent(12, "\r\n\r\n");
         __builder.AddMarkupContent(13, "<h1>RadioButton</h1>\r\n\r\n");
         __builder.OpenComponent<RadioButton<string>>(14);
         // Both radio buttons share the name "Choice" so they form one group where only one can be
         // chosen.
-        __builder.AddAttribute(15, "Name", (object)"Choice");
-        __builder.AddAttribute(16, "Value", (object)"First");
+        __builder.AddAttribute(15, "Name", "Choice");
+        __builder.AddAttribute(16, "Value", "First");
         // Input and InputChanged form the two-way binding; both buttons bind the same field so
         // they stay in sync.
-        __builder.AddAttribute(17, "Input", (object)_selectedValue);
-        __builder.AddAttribute(18, "InputChanged", (object)EventCallback.Factory.Create<string>((object)this, (System.Action<string>)((string __value) =>
+        __builder.AddAttribute(17, "Input", _selectedValue);
+        __builder.AddAttribute(18, "InputChanged", EventCallback.Factory.Create<string>(this, ((string __value) =>
         {
             // Setting the field through an EventCallback created on this component re-renders the
             // page, updating the label and both buttons.
@@ -67,10 +67,10 @@ public class CheckBoxPage : ComponentBase
         __builder.CloseComponent();
         __builder.AddMarkupContent(21, "\r\n");
         __builder.OpenComponent<RadioButton<string>>(22);
-        __builder.AddAttribute(23, "Name", (object)"Choice");
-        __builder.AddAttribute(24, "Value", (object)"Second");
-        __builder.AddAttribute(25, "Input", (object)_selectedValue);
-        __builder.AddAttribute(26, "InputChanged", (object)EventCallback.Factory.Create<string>((object)this, (System.Action<string>)((string __value) =>
+        __builder.AddAttribute(23, "Name", "Choice");
+        __builder.AddAttribute(24, "Value", "Second");
+        __builder.AddAttribute(25, "Input", _selectedValue);
+        __builder.AddAttribute(26, "InputChanged", EventCallback.Factory.Create<string>(this, ((string __value) =>
         {
             _selectedValue = __value;
         })));
@@ -87,16 +87,16 @@ public class CheckBoxPage : ComponentBase
         __builder.CloseElement();
         __builder.AddMarkupContent(33, "\r\n\r\n");
         __builder.OpenComponent<PeltaTra.UI.Blazor.Demo.Components.Heading>(34);
-        __builder.AddAttribute(35, "Title", (object)"Toggle");
-        __builder.AddAttribute(36, "LinkTitle", (object)"Reference");
-        __builder.AddAttribute(37, "LinkUrl", (object)"http://help.vendor.example/en-us/Topic/Library/Blazor/Components/Toggle");
+        __builder.AddAttribute(35, "Title", "Toggle");
+        __builder.AddAttribute(36, "LinkTitle", "Reference");
+        __builder.AddAttribute(37, "LinkUrl", "http://help.vendor.example/en-us/Topic/Library/Blazor/Components/Toggle");
         __builder.CloseComponent();
         __builder.AddMarkupContent(38, "\r\n\r\n");
         __builder.OpenComponent<Toggle>(39);
         // Binding feeds the field back on change; without the callback the toggle would snap back
         // on the next render.
-        __builder.AddAttribute(40, "IsChecked", (object)_isToggleChecked);
-        __builder.AddAttribute(41, "IsCheckedChanged", (object)EventCallback.Factory.Create<bool>((object)this, (System.Action<bool>)((bool __value) =>
+        __builder.AddAttribute(40, "IsChecked", _isToggleChecked);
+        __builder.AddAttribute(41, "IsCheckedChanged", EventCallback.Factory.Create<bool>(this, ((bool __value) =>
         {
             _isToggleChecked = __value;
         })));

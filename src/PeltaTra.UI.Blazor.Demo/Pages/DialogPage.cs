@@ -38,11 +38,9 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
 
             builder.OpenComponent<Dialog>(7);
             builder.AddAttribute(8, "Title", "Dialog");
-            // Flags enum: both Ok and Cancel are shown. The cast below is needed because
-            // PrimaryButton takes a nullable DialogButton, and the builder attribute is typed as
-            // object.
+            // Flags enum: both Ok and Cancel are shown.
             builder.AddAttribute(9, "Buttons", DialogButton.Ok | DialogButton.Cancel);
-            builder.AddAttribute(10, "PrimaryButton", (DialogButton?)DialogButton.Ok);
+            builder.AddAttribute(10, "PrimaryButton", DialogButton.Ok);
             builder.AddAttribute(11, "IsOpen", IsOpen);
             // When the dialog closes itself, the false value is written back here. Without this,
             // the next render would pass the stale true and reopen the dialog.

@@ -164,11 +164,11 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
                 __builder2.OpenElement(69, "p");
                 __builder2.AddMarkupContent(70, "Details line:<br>\r\n            ");
                 __builder2.OpenComponent<DropDownList<DetailsVisibility>>(71);
-                __builder2.AddAttribute(72, "ItemsSource", (IEnumerable<DetailsVisibility>)DetailsVisibilities);
+                __builder2.AddAttribute(72, "ItemsSource", DetailsVisibilities);
                 // The selected value is already stored through SelectedItemChanged; this only asks
                 // for a re-render so the grid picks up the new style.
                 __builder2.AddAttribute(73, "OnSelect", EventCallback.Factory.Create<DetailsVisibility>(this, () => StateHasChanged()));
-                __builder2.AddAttribute(74, "SelectedItem", (DetailsVisibility)(_detailsVisibility));
+                __builder2.AddAttribute(74, "SelectedItem", _detailsVisibility);
                 // Two-way binding: the drop-down writes the chosen style back into
                 // _detailsVisibility.
                 __builder2.AddAttribute(75, "SelectedItemChanged", EventCallback.Factory.Create<DetailsVisibility>(this, __value => _detailsVisibility = __value));
@@ -203,7 +203,7 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
                 __builder2.AddMarkupContent(91, "\r\n    Description<br>\r\n    ");
                 __builder2.OpenComponent<TextBox>(92);
                 __builder2.AddAttribute(93, "Multiline", true);
-                __builder2.AddAttribute(94, "Value", (string)(_description));
+                __builder2.AddAttribute(94, "Value", _description);
                 // Typed text stays in _description until Ok; the product is untouched until then.
                 __builder2.AddAttribute(95, "ValueChanged", EventCallback.Factory.Create<string>(this, __value => _description = __value));
                 __builder2.CloseComponent();

@@ -66,7 +66,7 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
             __builder.OpenComponent<RadioButton<int>>(7);
             __builder.AddAttribute(8, "Name", "Layout");
             __builder.AddAttribute(9, "Value", 0);
-            __builder.AddAttribute(10, "Input", (int)(_activeLayoutIndex));
+            __builder.AddAttribute(10, "Input", _activeLayoutIndex);
             // Both radio buttons share the name "Layout" and write into the same field, so picking
             // one gives 0 for Details or 1 for Stack.
             __builder.AddAttribute(11, "InputChanged", EventCallback.Factory.Create<int>(this, __value => _activeLayoutIndex = __value));
@@ -79,7 +79,7 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
             __builder.OpenComponent<RadioButton<int>>(15);
             __builder.AddAttribute(16, "Name", "Layout");
             __builder.AddAttribute(17, "Value", 1);
-            __builder.AddAttribute(18, "Input", (int)(_activeLayoutIndex));
+            __builder.AddAttribute(18, "Input", _activeLayoutIndex);
             __builder.AddAttribute(19, "InputChanged", EventCallback.Factory.Create<int>(this, __value => _activeLayoutIndex = __value));
             __builder.AddAttribute(20, "ChildContent", (RenderFragment)((__builder2) =>
             {
@@ -91,10 +91,10 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
             __builder.OpenElement(23, "div");
             __builder.AddAttribute(24, "style", "display: flex");
             __builder.OpenComponent<NextGrid<Person>>(25);
-            __builder.AddAttribute(26, "ItemsSource", (IEnumerable<Person>)Persons);
+            __builder.AddAttribute(26, "ItemsSource", Persons);
             // The grid picks its layout by position: index 0 is the DetailsGridLayout and index 1
             // the StacksGridLayout declared below.
-            __builder.AddAttribute(27, "ActiveGridLayoutIndex", (int?)(_activeLayoutIndex));
+            __builder.AddAttribute(27, "ActiveGridLayoutIndex", _activeLayoutIndex);
             __builder.AddAttribute(28, "style", "width: 440px; flex-shrink: 0");
             // Headers only make sense for the table view; in the stacked view they are hidden.
             __builder.AddAttribute(29, "ShowHeaders", _activeLayoutIndex == 0);

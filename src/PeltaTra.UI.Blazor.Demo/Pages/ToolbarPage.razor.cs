@@ -54,9 +54,7 @@ namespace PeltaTra.UI.Blazor.Demo.Pages
             builder.OpenElement(44, "div");
             builder.AddMarkupContent(45, "\r\n    Hover Effect:\r\n    ");
             builder.OpenComponent<DropDownList<InteractionEffect>>(46);
-            // The explicit cast makes the attribute value match the `IEnumerable` parameter type
-            // expected by the generic list.
-            builder.AddAttribute(47, "ItemsSource", (IEnumerable<InteractionEffect>)_effects);
+            builder.AddAttribute(47, "ItemsSource", _effects);
             // Passed together with `SelectedItemChanged` as a one-way value plus callback, the
             // hand-written form of a two-way binding. The page field stays the single source of
             // the selected effect.
