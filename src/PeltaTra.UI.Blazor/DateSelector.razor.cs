@@ -242,7 +242,7 @@ public partial class DateSelector : ComponentBase
     {
         _selectedDate = SelectedDate;
         _month = SelectedOrToday.Month;
-        _year = SelectedOrToday.Year; ;
+        _year = SelectedOrToday.Year;
         base.OnInitialized();
     }
 }

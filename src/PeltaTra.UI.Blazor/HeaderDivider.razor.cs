@@ -42,8 +42,7 @@ public class HeaderDivider : ComponentBase, IAsyncDisposable
         // earlier; doing it on first render attaches handlers once.
         if (firstRender)
         {
-            var module = await JSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/PeltaTra.UI.Blazor/Components/NextGrid/HeaderDivider.razor.js");
-            JsModule = module;
+            JsModule = await JSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/PeltaTra.UI.Blazor/Components/NextGrid/HeaderDivider.razor.js");
             await JsModule.InvokeAsync<object>("setupHeaderDivider", _reference);
         }
         base.OnAfterRender(firstRender);

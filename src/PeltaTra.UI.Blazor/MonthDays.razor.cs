@@ -13,10 +13,7 @@ public partial class MonthDays: ComponentBase
     {
         get
         {
-            DateOnly result = Planner.Date;
-            result = result.AddDays(-FirstDay);
-
-            return result;
+            return Planner.Date.AddDays(-FirstDay);
         }
     }
 

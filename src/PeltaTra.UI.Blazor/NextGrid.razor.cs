@@ -165,15 +165,13 @@ namespace PeltaTra.UI.Blazor
                 builder.AddAttribute(3, "Columns", Columns);
                 builder.AddAttribute(4, "ItemsSource", itemsSource);
                 builder.AddAttribute(5, "GridLines", GridLines);
-                if (gridLayout is DetailsGridLayout<T>)
+                if (gridLayout is DetailsGridLayout<T> detailsGridLayout)
                 {
-                    var detailsGridLayout = (DetailsGridLayout<T>)gridLayout;
                     builder.AddAttribute(6, "DetailsCol", detailsGridLayout.DetailsCol);
                     builder.AddAttribute(7, "DetailsVisibility", detailsGridLayout.DetailsVisibility);
                 }
-                if (gridLayout is StacksGridLayout<T>)
+                if (gridLayout is StacksGridLayout<T> stacksGridLayout)
                 {
-                    var stacksGridLayout = (StacksGridLayout<T>)gridLayout;
                     builder.AddAttribute(6, "StackSize", stacksGridLayout.StackSize);
                 }
 
@@ -265,15 +263,15 @@ namespace PeltaTra.UI.Blazor
         /// </summary>
         protected List<T> SortList(System.Collections.IEnumerable list, PropertyInfo propertyInfo, SortDirection sortDirection)
         {
-            var _list = list.Cast<T>();
+            var items = list.Cast<T>();
 
             if (sortDirection == SortDirection.Ascending)
             {
-                return _list.OrderBy(x => propertyInfo.GetValue(x)).ToList();
+                return items.OrderBy(x => propertyInfo.GetValue(x)).ToList();
             }
             else
             {
-                return _list.OrderByDescending(x => propertyInfo.GetValue(x)).ToList();
+                return items.OrderByDescending(x => propertyInfo.GetValue(x)).ToList();
             }
         }
 

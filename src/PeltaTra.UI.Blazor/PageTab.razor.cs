@@ -29,12 +29,12 @@ public partial class PageTab : ComponentBase
     /// "isActive" for the current tab.
     /// </summary>
     private string GetTabCssClass() {
-        var b = new CssBuilder();
-        b.Add(this.PageControl.TabCssClass);
-        b.Add(this.PageControl.TabsLocation.ToCssClass());
-        b.Add(this.IsActive ? "isActive": "");
+        var cssBuilder = new CssBuilder();
+        cssBuilder.Add(this.PageControl.TabCssClass);
+        cssBuilder.Add(this.PageControl.TabsLocation.ToCssClass());
+        cssBuilder.Add(this.IsActive ? "isActive": "");
 
-        return b.ToString();
+        return cssBuilder.ToString();
     }
 
     /// <summary>

@@ -61,14 +61,14 @@ namespace PeltaTra.UI.Blazor
         /// </summary>
         protected override string GetStyle()
         {
-            string thisStyle = base.GetStyle();
-            thisStyle += " padding: " + BorderSpacing + "; ";
-            string meStyle = "";
+            string style = base.GetStyle();
+            style += " padding: " + BorderSpacing + "; ";
+            string sizeStyle = "";
             if (!String.IsNullOrEmpty(Height))
-                meStyle += "height: " + Height + "; ";
+                sizeStyle += "height: " + Height + "; ";
             if (!String.IsNullOrEmpty(Width))
-                meStyle += "width: " + Width + "; ";
-            return meStyle + thisStyle;
+                sizeStyle += "width: " + Width + "; ";
+            return sizeStyle + style;
         }
     }
 }

@@ -298,11 +298,9 @@ namespace PeltaTra.UI.Blazor
                     __builder2.AddAttribute(23, "b-cbwwqsiooo");
                     foreach (T result in _searchResults)
                     {
-                        // The index is copied so each result compares against its own position.
-                        int num = index;
                         string text = result?.ToString() ?? "";
                         __builder2.OpenElement(24, "a");
-                        __builder2.AddAttribute(25, "class", GetResultCssClass(num == _selectedIndex));
+                        __builder2.AddAttribute(25, "class", GetResultCssClass(index == _selectedIndex));
                         __builder2.AddAttribute(26, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, delegate()
                         {
                             Select(result);
@@ -311,8 +309,7 @@ namespace PeltaTra.UI.Blazor
                         __builder2.AddAttribute(27, "b-cbwwqsiooo");
                         __builder2.AddContent(28, ItemTemplate(new SearchResultContext<T>(text, result)));
                         __builder2.CloseElement();
-                        int num2 = index;
-                        index = num2 + 1;
+                        index++;
                     }
                     __builder2.CloseElement();
                 }
