@@ -65,23 +65,17 @@ namespace PeltaTra.UI.Blazor
         protected string GetCssClass()
         {
             var cssClass = "";
-            switch (IsSelected)
+            if (IsSelected)
             {
-                case true:
-                    cssClass += "IsSelected";
-                    switch (IsFocused)
-                    {
-                        case true:
-                            cssClass += " IsFocused";
-                            break;
-                    }
-                    break;
+                cssClass += "IsSelected";
+                if (IsFocused)
+                {
+                    cssClass += " IsFocused";
+                }
             }
-            switch (IsEditing)
+            if (IsEditing)
             {
-                case true:
-                    cssClass += " IsEditing";
-                    break;
+                cssClass += " IsEditing";
             }
             cssClass += " " + HorizontalAlignment.ToCssClass();
             cssClass += " " + GridLines.ToCssClass();

@@ -126,34 +126,28 @@ namespace PeltaTra.UI.Blazor
         protected string GetStyle()
         {
             string style = "";
-            switch (!String.IsNullOrWhiteSpace(Size))
+            if (!String.IsNullOrWhiteSpace(Size))
             {
-                case true:
-                    style += "width: " + Size + ";";
-                    break;
+                style += "width: " + Size + ";";
             }
-            switch (AutoSize)
+            if (!AutoSize)
             {
-                case false:
-                    style += "min-width: " + Size + ";";
-                    break;
+                style += "min-width: " + Size + ";";
             }
             return style;
         }
 
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
-            switch (firstRender)
+            if (firstRender)
             {
-                case true:
-                    // Imports after the first render because _reference points to a real element
-                    // only after render.
-                    _jsModule = await JSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/PeltaTra.UI.Blazor/Components/NextGrid/GridHeader.razor.js");
-                    _dotNetHelper = DotNetObjectReference.Create(this);
-                    // The .NET reference is handed to the script so it can call OnRightClick; it
-                    // keeps this component reachable from JavaScript.
-                    await _jsModule.InvokeAsync<object>("setupGridHeader", _reference, _dotNetHelper);
-                    break;
+                // Imports after the first render because _reference points to a real element
+                // only after render.
+                _jsModule = await JSRuntime.InvokeAsync<IJSObjectReference>("import", "./_content/PeltaTra.UI.Blazor/Components/NextGrid/GridHeader.razor.js");
+                _dotNetHelper = DotNetObjectReference.Create(this);
+                // The .NET reference is handed to the script so it can call OnRightClick; it
+                // keeps this component reachable from JavaScript.
+                await _jsModule.InvokeAsync<object>("setupGridHeader", _reference, _dotNetHelper);
             }
             base.OnAfterRender(firstRender);
         }

@@ -140,49 +140,45 @@ namespace PeltaTra.UI.Blazor
         private async Task HandleKeyDown(KeyboardEventArgs eventArgs)
         {
             IsPreventKey = false;
-            switch (ItemsSource is not null)
+            if (ItemsSource is not null)
             {
-                case true:
-                    if (eventArgs.Key == "Home")
+                if (eventArgs.Key == "Home")
+                {
+                    IsPreventKey = true;
+                    // On an empty list FirstOrDefault yields default(T), so the selection is
+                    // cleared rather than left unchanged.
+                    await SelectItemAsync(ItemsSource.FirstOrDefault());
+                }
+                if (eventArgs.Key == "End")
+                {
+                    IsPreventKey = true;
+                    await SelectItemAsync(ItemsSource.LastOrDefault());
+                }
+                if (eventArgs.Key == "ArrowUp" && SelectedItem is not null)
+                {
+                    IsPreventKey = true;
+                    // IndexOf returns -1 when SelectedItem is not in the list, and the index >
+                    // 0 test then skips the move.
+                    var itemIndex = ItemsSource.ToList().IndexOf(SelectedItem);
+                    if (itemIndex > 0)
                     {
-                        IsPreventKey = true;
-                        // On an empty list FirstOrDefault yields default(T), so the selection is
-                        // cleared rather than left unchanged.
-                        await SelectItemAsync(ItemsSource.FirstOrDefault());
+                        await SelectItemAsync(ItemsSource.ElementAt(itemIndex - 1));
                     }
-                    if (eventArgs.Key == "End")
+                }
+                if (eventArgs.Key == "ArrowDown")
+                {
+                    IsPreventKey = true;
+                    if (SelectedItem is not null)
                     {
-                        IsPreventKey = true;
-                        await SelectItemAsync(ItemsSource.LastOrDefault());
-                    }
-                    if (eventArgs.Key == "ArrowUp" && SelectedItem is not null)
-                    {
-                        IsPreventKey = true;
-                        // IndexOf returns -1 when SelectedItem is not in the list, and the index >
-                        // 0 test then skips the move.
                         var itemIndex = ItemsSource.ToList().IndexOf(SelectedItem);
-                        if (itemIndex > 0)
+                        // Stops at the last item; for a 5-item list index 4 is not below 4, so
+                        // nothing changes.
+                        if (itemIndex < ItemsSource.Count() - 1)
                         {
-                            await SelectItemAsync(ItemsSource.ElementAt(itemIndex - 1));
+                            await SelectItemAsync(ItemsSource.ElementAt(itemIndex + 1));
                         }
                     }
-                    if (eventArgs.Key == "ArrowDown")
-                    {
-                        IsPreventKey = true;
-                        if (SelectedItem is not null)
-                        {
-                            var itemIndex = ItemsSource.ToList().IndexOf(SelectedItem);
-                            // Stops at the last item; for a 5-item list index 4 is not below 4, so
-                            // nothing changes.
-                            switch (itemIndex < ItemsSource.Count() - 1)
-                            {
-                                case true:
-                                    await SelectItemAsync(ItemsSource.ElementAt(itemIndex + 1));
-                                    break;
-                            }
-                        }
-                    }
-                    break;
+                }
             }
         }
 
@@ -192,14 +188,12 @@ namespace PeltaTra.UI.Blazor
         /// </summary>
         public async Task SelectItemAsync(int itemIndex)
         {
-            switch (ItemsSource is not null)
+            if (ItemsSource is not null)
             {
-                case true:
-                    var item = ItemsSource.ElementAt(itemIndex);
-                    ItemIndex = itemIndex;
-                    await ItemIndexChanged.InvokeAsync(ItemIndex);
-                    await SelectItemAsync(item);
-                    break;
+                var item = ItemsSource.ElementAt(itemIndex);
+                ItemIndex = itemIndex;
+                await ItemIndexChanged.InvokeAsync(ItemIndex);
+                await SelectItemAsync(item);
             }
         }
 

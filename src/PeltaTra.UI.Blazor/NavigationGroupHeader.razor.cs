@@ -35,11 +35,9 @@ namespace PeltaTra.UI.Blazor
         private string GetCssClass()
         {
             var cssClass = "NavigationGroupHeader";
-            switch (IsExpanded)
+            if (IsExpanded)
             {
-                case true:
-                    cssClass += " expanded";
-                    break;
+                cssClass += " expanded";
             }
             return cssClass;
         }
