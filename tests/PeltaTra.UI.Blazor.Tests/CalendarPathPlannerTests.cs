@@ -17,7 +17,7 @@ public class CalendarPathPlannerTests : DemoTestContext
     private static string[] PickerTexts(IRenderedComponent<DatePickerPage> cut)
         => cut.FindAll("input.InplaceInput").Select(i => i.GetAttribute("value")).ToArray();
 
-    // J9: a day picked in the standalone calendar shows in the text and in both pickers.
+    // A day picked in the standalone calendar shows in the text and in both pickers.
     [Fact]
     public void DatePicker_page_day_picked_in_calendar_shows_everywhere()
     {
@@ -31,7 +31,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal(date.Day.ToString(), cut.Find(".DateSelector .selectedDay").TextContent);
     }
 
-    // J9 rule: the picker's button opens its panel; a day or Today chosen there closes it.
+    // The picker's button opens its panel; a day or Today chosen there closes it.
     [Fact]
     public void DatePicker_panel_opens_on_button_and_closes_on_day_or_Today()
     {
@@ -51,7 +51,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal(new[] { Today.ToString(), Today.ToString() }, PickerTexts(cut));
     }
 
-    // J9: a date typed key by key stays as typed, and once whole it shows in all three controls.
+    // A date typed key by key stays as typed, and once whole it shows in all three controls.
     [Fact]
     public void DatePicker_date_typed_key_by_key_is_taken_when_whole()
     {
@@ -73,7 +73,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal("15", cut.Find(".DateSelector .selectedDay").TextContent);
     }
 
-    // J9 rule: a valid typed date reaches the page, the other picker and the calendar (even in
+    // A valid typed date reaches the page, the other picker and the calendar (even in
     // another month); text that is no date changes nothing, and leaving the box shows the date.
     [Fact]
     public void DatePicker_typed_date_updates_the_others_and_invalid_text_is_ignored()
@@ -91,7 +91,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal("14", cut.Find(".DateSelector .selectedDay").TextContent);
     }
 
-    // J9 rule: the calendar's next button wraps December to January of the next year, and the
+    // The calendar's next button wraps December to January of the next year, and the
     // previous button wraps back.
     [Fact]
     public void DateSelector_month_buttons_cross_the_year_boundary_both_ways()
@@ -107,7 +107,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal(MonthYear(12, Today.Year), Header().QuerySelector("h2")!.TextContent);
     }
 
-    // J9 rule: a DatePicker shows a new Value its owner passes in.
+    // A DatePicker shows a new Value its owner passes in.
     [Fact]
     public void DatePicker_follows_a_new_value_from_its_owner()
     {
@@ -118,7 +118,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal(new DateOnly(2027, 11, 2).ToString(), cut.Find("input").GetAttribute("value"));
     }
 
-    // J21: the path shows as buttons; a node's V opens its children, choosing one closes the list.
+    // The path shows as buttons; a node's V opens its children, choosing one closes the list.
     [Fact]
     public void PathControl_V_opens_the_node_children_and_choosing_closes_them()
     {
@@ -133,7 +133,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Empty(cut.FindAll(".DropDownItem"));
     }
 
-    // J21 rule: a V opens only its own node's list (closing another one), a second press closes it.
+    // A V opens only its own node's list (closing another one), a second press closes it.
     [Fact]
     public void PathControl_V_toggles_only_its_own_list()
     {
@@ -147,7 +147,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Empty(cut.FindAll(".DropDownItem"));
     }
 
-    // J22: the month grid with week day names; previous/next change the month; a click selects a day.
+    // The month grid with week day names; previous/next change the month; a click selects a day.
     [Fact]
     public void Planner_page_shows_month_changes_it_and_selects_a_day()
     {
@@ -169,7 +169,7 @@ public class CalendarPathPlannerTests : DemoTestContext
         Assert.Equal("16", cut.Find(".PlannerDay.selected .Day").TextContent);
     }
 
-    // J22 rule: next wraps December to January of the next year, previous wraps back.
+    // Next wraps December to January of the next year, previous wraps back.
     [Fact]
     public void Planner_month_wraps_across_the_year_both_ways()
     {

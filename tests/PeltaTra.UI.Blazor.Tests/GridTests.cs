@@ -55,7 +55,7 @@ public abstract class GridTestBase : DemoTestContext
 /// </summary>
 public class GridTests : GridTestBase
 {
-    [Fact] // J14
+    [Fact]
     public void NextGrid_ShowsProducts_EditsTheName_AddsAndDeletesAProduct()
     {
         var cut = Render<NextGridPage>();
@@ -109,7 +109,7 @@ public class GridTests : GridTestBase
         Assert.Equal(Products.Select(p => p.Name), Names(cut));
     }
 
-    [Fact] // J15
+    [Fact]
     public void NextGridSpeed_EachAdd1000_AddsAThousandRows()
     {
         var cut = Render<NextGridSpeedPage>();
@@ -126,7 +126,7 @@ public class GridTests : GridTestBase
         Assert.Equal(2000, rows());
     }
 
-    [Fact] // J16
+    [Fact]
     public void NextGridLayout_RadioButtons_SwitchBetweenTableAndCards()
     {
         var cut = Render<NextGridLayoutPage>();
@@ -147,7 +147,7 @@ public class GridTests : GridTestBase
         Assert.Empty(cut.FindAll(".stack-avatar"));
     }
 
-    [Fact] // J17
+    [Fact]
     public void NextGridDetails_DetailsLineFollowsTheDropDown_AndAddSavesTheDescription()
     {
         var cut = Render<NextGridDetailsPage>();
@@ -181,7 +181,7 @@ public class GridTests : GridTestBase
         Assert.Equal("A sturdy desk.", cut.FindAll("td[colspan]")[1].TextContent.Trim());
     }
 
-    [Fact] // J20
+    [Fact]
     public void DataGridGrouping_GroupByCategory_ShowsRowsUnderOneHeaderPerCategory()
     {
         var cut = Render<DataGridGroupingPage>();
@@ -193,7 +193,7 @@ public class GridTests : GridTestBase
         AssertGroupedByCategory(cut);
     }
 
-    [Fact] // J26
+    [Fact]
     public void PivotGrid_ShowsOneRowPerColumn_OneCellPerItem_AndClickSelectsARow()
     {
         var items = Products.Take(3).ToList();

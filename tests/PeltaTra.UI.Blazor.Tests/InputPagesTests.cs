@@ -10,7 +10,7 @@ public class InputPagesTests : DemoTestContext
     private static IElement Item(IRenderedComponent<DropDownListPage> cut, string text)
         => cut.FindAll(".DropPanel .Item").Single(i => i.TextContent == text);
 
-    // J8: the button opens the list; a press on an item chooses it and the release closes the list.
+    // The button opens the list; a press on an item chooses it and the release closes the list.
     [Fact]
     public void DropDownList_choosing_an_item_closes_the_list_and_shows_it()
     {
@@ -26,7 +26,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal("Banana", cut.FindAll("button.DropDownButton")[0].QuerySelector("span")!.TextContent);
     }
 
-    // J8: check boxes add and remove items; the checks are still there when the list opens again.
+    // Check boxes add and remove items; the checks are still there when the list opens again.
     [Fact]
     public void DropDownList_check_boxes_keep_the_checked_items()
     {
@@ -46,7 +46,7 @@ public class InputPagesTests : DemoTestContext
             cut.FindAll(".DropPanel .Item").Where(i => i.QuerySelector("input")!.HasAttribute("checked")).Select(i => i.TextContent));
     }
 
-    // J8 rule: the panel's reference that its script was handed is released when the list closes.
+    // The panel's reference that its script was handed is released when the list closes.
     [Fact]
     public void DropDownList_closing_releases_the_panel_reference()
     {
@@ -60,7 +60,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Throws<ObjectDisposedException>(() => panel.Value);
     }
 
-    // J8 rule: a check-box list whose owner passes no list again on a later render still opens.
+    // A check-box list whose owner passes no list again on a later render still opens.
     [Fact]
     public void DropDownList_check_boxes_open_after_the_owner_passes_no_list_again()
     {
@@ -75,7 +75,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal(new[] { "Pear" }, cut.Instance.CheckedItems);
     }
 
-    // J10: a press on an item selects it.
+    // A press on an item selects it.
     [Fact]
     public void ListBox_press_on_item_selects_it()
     {
@@ -87,7 +87,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal("Cherry", cut.Find(".ListBox .Item.Selected").TextContent);
     }
 
-    // J10 rule: the selected item is marked by equality, so a list of numbers marks it too.
+    // The selected item is marked by equality, so a list of numbers marks it too.
     [Fact]
     public void ListBox_marks_an_equal_selected_value()
     {
@@ -98,7 +98,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal("2", cut.Find(".ListBox .Item.Selected").TextContent);
     }
 
-    // J10 rule: Home/End jump to the ends, arrows move one step and stop at both ends.
+    // Home/End jump to the ends, arrows move one step and stop at both ends.
     [Fact]
     public void ListBox_keys_move_the_selection_and_stop_at_both_ends()
     {
@@ -118,7 +118,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Contains("Selected is: Banana", cut.Markup);
     }
 
-    // J11: typing shows the matches, a click on one puts it into the box.
+    // Typing shows the matches, a click on one puts it into the box.
     [Fact]
     public void SearchBox_typing_shows_matches_and_click_picks_one()
     {
@@ -133,7 +133,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal("Lisa Bernard", cut.FindAll(".SearchBoxBase input")[0].GetAttribute("value"));
     }
 
-    // J11 rule: End and a first ArrowUp highlight the last result, the arrows stop at both ends,
+    // End and a first ArrowUp highlight the last result, the arrows stop at both ends,
     // Enter picks the highlighted result.
     [Fact]
     public void SearchBox_keys_move_the_highlight_within_the_results_and_Enter_picks()
@@ -160,7 +160,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal("Jill Peterson", cut.FindAll(".SearchBoxBase input")[0].GetAttribute("value"));
     }
 
-    // J11 rule: the separator and a pick add tags; Backspace in the empty box first selects the
+    // The separator and a pick add tags; Backspace in the empty box first selects the
     // last tag, then deletes it.
     [Fact]
     public void SearchBox_tags_are_added_by_separator_and_pick_and_removed_by_Backspace()
@@ -183,7 +183,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal(new[] { "Apple", "Egg", "Milk", "Fish" }, Tags());
     }
 
-    // J11 rule: the owner bound to Tags hears of every change of the list.
+    // The owner bound to Tags hears of every change of the list.
     [Fact]
     public void SearchBox_reports_added_and_removed_tags_to_its_owner()
     {
@@ -202,7 +202,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal(new[] { "Apple,Egg", "Apple" }, reports);
     }
 
-    // J11 rule: the tags bar follows the list and selection its owner passes, and deleting the
+    // The tags bar follows the list and selection its owner passes, and deleting the
     // last tag left leaves none selected.
     [Fact]
     public async Task TagsBar_follows_its_parameters_and_deleting_the_last_tag_selects_none()
@@ -224,7 +224,7 @@ public class InputPagesTests : DemoTestContext
         Assert.Equal("z", cut.Find(".Tag.Selected").TextContent);
     }
 
-    // J11: the star in the third box toggles the favourite without picking the result.
+    // The star in the third box toggles the favourite without picking the result.
     [Fact]
     public void SearchBox_favourite_star_toggles_without_picking()
     {

@@ -6,7 +6,7 @@ namespace PeltaTra.UI.Blazor.Tests;
 
 public class LayoutAndMenuTests : DemoTestContext
 {
-    // J1: the start page shows the whole layout around the not-found hint.
+    // The start page shows the whole layout around the not-found hint.
     [Fact]
     public void App_shows_logo_menu_panels_splitter_subscribe_and_hint()
     {
@@ -21,7 +21,7 @@ public class LayoutAndMenuTests : DemoTestContext
         Assert.Equal("Pick a component from the menu on the left.", cut.Find("#content > p").TextContent);
     }
 
-    // J2: a press on each menu entry navigates to its URL, and the router shows that page.
+    // A press on each menu entry navigates to its URL, and the router shows that page.
     [Fact]
     public void Each_menu_entry_navigates_to_its_page()
     {
@@ -43,7 +43,7 @@ public class LayoutAndMenuTests : DemoTestContext
         Assert.Equal("NavigationView", cut.Find("#content h1").TextContent);
     }
 
-    // J2: a panel header click collapses the panel's list, a second click brings it back.
+    // A panel header click collapses the panel's list, a second click brings it back.
     [Fact]
     public void Menu_panel_collapses_and_expands_on_header_click()
     {

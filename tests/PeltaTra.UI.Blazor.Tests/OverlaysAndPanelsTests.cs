@@ -34,7 +34,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
         ByText(cut.FindAll(".DropPanel .Item"), item).MouseUp();
     }
 
-    // J12
     [Fact]
     public void Dialog_OpenThenCancelOrTitleClose_ClosesIt()
     {
@@ -51,7 +50,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("closed", cut.Find("div.DialogBehind").ClassList);
     }
 
-    // J12 rule: Enter presses the primary button; without one it does nothing.
+    // Enter presses the primary button; without one it does nothing.
     [Fact]
     public void Dialog_Enter_PressesPrimaryButton_AndWithoutOneDoesNothing()
     {
@@ -71,7 +70,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Equal(new[] { DialogButton.Cancel }, pressed);
     }
 
-    // J12 rule: a button handler that fails after an await fails the click.
+    // A button handler that fails after an await fails the click.
     [Fact]
     public async Task Dialog_ButtonHandlerFailure_FailsTheClick()
     {
@@ -85,7 +84,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.IsType<InvalidOperationException>(await Renderer.UnhandledException.WaitAsync(TimeSpan.FromSeconds(5)));
     }
 
-    // J13
     [Fact]
     public void Misc_CalloutClose_HidesIt_AndButtonShowsItAgain()
     {
@@ -124,7 +122,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("AnchorLocationLeft", cut.Find(".Callout").ClassList);
     }
 
-    // J13 rule: the bar's width is written with a decimal point whatever the culture.
+    // The bar's width is written with a decimal point whatever the culture.
     [Fact]
     public void ProgressBar_WidthKeepsTheDecimalPoint_InACommaCulture()
     {
@@ -141,7 +139,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
         }
     }
 
-    // J18
     [Fact]
     public void PageControl_TabClick_ShowsItsPage_MarksItActive_AndNamesIt()
     {
@@ -155,7 +152,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("Active page is: Advanced", cut.Markup);
     }
 
-    // J18 rule: the first control starts on Inbox, listing the messages, and the label names it.
+    // The first control starts on Inbox, listing the messages, and the label names it.
     [Fact]
     public void PageControl_StartsOnInbox_ListingMessages_AndNamingIt()
     {
@@ -175,7 +172,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("TabsLocationLeft", cut.FindAll(".PageControl")[0].ClassList);
     }
 
-    // J18 rule: Close moves to the page before; closing the last remaining page leaves none.
+    // Close moves to the page before; closing the last remaining page leaves none.
     [Fact]
     public void PageControl_Close_MovesToPreviousPage_AndOnLastPageLeavesNone()
     {
@@ -201,7 +198,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("Page 2", Second().QuerySelector(".PageSheet")!.TextContent);
     }
 
-    // J18 rule: a page the owner passes after the first render becomes the active page.
+    // A page the owner passes after the first render becomes the active page.
     [Fact]
     public void PageControl_TakesAnActivePageItsOwnerPassesLater()
     {
@@ -227,7 +224,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("Page 2", cut.FindAll(".PageControl")[1].QuerySelector(".PageSheet")!.TextContent);
     }
 
-    // J19
     [Fact]
     public void NavigationView_GroupHeaderClick_ExpandsItsItems()
     {
@@ -254,7 +250,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("Group 1", cut.Find(".NavigationView").TextContent);
     }
 
-    // J23
     [Fact]
     public void PopupMenu_RightClick_OpensAtPointer_AndClickOutsideClosesIt()
     {
@@ -270,7 +265,7 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Empty(cut.FindAll(".DropPanel"));
     }
 
-    // J23 rule: the right-click position survives a re-render of the menu's owner.
+    // The right-click position survives a re-render of the menu's owner.
     [Fact]
     public void PopupMenu_RightClickPosition_SurvivesOwnerRerender()
     {
@@ -282,7 +277,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Contains("left: 120px;top: 80px;", cut.Find(".DropPanel").GetAttribute("style"));
     }
 
-    // J24
     [Fact]
     public void Toast_AddTwice_ShowsTwoToasts_AndCloseRemovesOne()
     {
@@ -302,7 +296,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
         Assert.Single(cut.FindAll(".Toast"));
     }
 
-    // J25
     [Fact]
     public void TabsControl_TabClick_SelectsIt_AndReportsItsIndex()
     {
@@ -320,7 +313,6 @@ public class OverlaysAndPanelsTests : DemoTestContext
             cut.FindAll(".TabsControl > button").Select(b => b.ClassName ?? ""));
     }
 
-    // J27
     [Fact]
     public void Header_ShowsContentThenCollapseButton_WhichFlipsOnClick()
     {
